@@ -1,0 +1,479 @@
+// Stand-in for the C1Editor control (C1.Win.C1Editor.C1Editor): a plain UserControl that holds a
+// live XHTML XmlDocument and applies the project's editing calls to it. It draws no HTML, and the
+// vendor's dialogs (find, replace, picture, hyperlink, table) are not rebuilt: ShowDialog draws
+// nothing. Only the members that the project calls are here.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace C1.Win.C1Editor
+{
+    public class C1Editor : UserControl, ISupportInitialize
+    {
+        internal const string XhtmlNamespace = "http://www.w3.org/1999/xhtml";
+        private const string EMPTY_DOCUMENT = "<html xmlns=\"http://www.w3.org/1999/xhtml\"><head><title></title></head><body></body></html>";
+
+        private sealed class Snapshot
+        {
+            public string Xml;
+            public int Start;
+            public int Length;
+        }
+
+        private XmlDocument m_document;
+        private readonly C1TextRange m_selection;
+        private readonly Stack<Snapshot> m_undo = new Stack<Snapshot>();
+        private readonly Stack<Snapshot> m_redo = new Stack<Snapshot>();
+        private Snapshot m_transaction;
+        private int m_transactionDepth;
+
+        public C1Editor()
+        {
+            Mode = EditorMode.Design;
+            m_selection = new C1TextRange(this);
+            LoadDocument(Parse(EMPTY_DOCUMENT));
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
+        public bool AcceptsTab { get; set; }
+
+        public string DefaultTitle { get; set; }
+
+        public string XmlExtensions { get; set; }
+
+        public EditorMode Mode { get; set; }
+
+        public XmlDocument Document
+        {
+            get { return m_document; }
+        }
+
+        public C1TextRange Selection
+        {
+            get { return m_selection; }
+        }
+
+        public object GetActiveXInstance()
+        {
+            return null;
+        }
+
+        #region Document
+
+        public bool LoadXml(string xml, Uri baseUri)
+        {
+            XmlDocument doc;
+            try
+            {
+                doc = Parse(xml);
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
+            LoadDocument(doc);
+            return true;
+        }
+
+        // Loads a file; I/O and parse errors are thrown to the caller.
+        public bool LoadXml(string fileName)
+        {
+            LoadDocument(Parse(File.ReadAllText(fileName)));
+            return true;
+        }
+
+        public bool SaveXml(string fileName)
+        {
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.Encoding = new UTF8Encoding(false);
+            using (XmlWriter writer = XmlWriter.Create(fileName, settings))
+            {
+                m_document.Save(writer);
+            }
+            return true;
+        }
+
+        public string Xml
+        {
+            get { return m_document.OuterXml; }
+            set { LoadDocument(Parse(value)); }
+        }
+
+        public bool ValidateSource()
+        {
+            try
+            {
+                Parse(Xml);
+                return true;
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
+        }
+
+        public void FixSource()
+        {
+            Xml = Xml;
+        }
+
+        public override string Text
+        {
+            get { return m_document == null ? base.Text : Body.InnerText; }
+            set
+            {
+                if (m_document == null)
+                {
+                    base.Text = value;
+                    return;
+                }
+                Change(delegate
+                {
+                    XmlElement body = Body;
+                    body.RemoveAll();
+                    XmlElement p = CreateElement("p");
+                    p.AppendChild(m_document.CreateTextNode(value ?? ""));
+                    body.AppendChild(p);
+                });
+                SetSelection(0, 0);
+            }
+        }
+
+        internal static XmlDocument Parse(string xml)
+        {
+            XmlReaderSettings settings = new XmlReaderSettings();
+            settings.DtdProcessing = DtdProcessing.Ignore;
+            settings.XmlResolver = null;
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            using (XmlReader reader = XmlReader.Create(new StringReader(xml ?? ""), settings))
+            {
+                doc.Load(reader);
+            }
+            return doc;
+        }
+
+        private void LoadDocument(XmlDocument doc)
+        {
+            m_document = doc;
+            m_undo.Clear();
+            m_redo.Clear();
+            m_transaction = null;
+            m_transactionDepth = 0;
+            SetSelection(0, 0);
+        }
+
+        internal XmlElement Body
+        {
+            get
+            {
+                XmlNodeList bodies = m_document.GetElementsByTagName("body", m_document.DocumentElement.NamespaceURI);
+                return bodies.Count > 0 ? (XmlElement)bodies[0] : m_document.DocumentElement;
+            }
+        }
+
+        internal XmlElement CreateElement(string name)
+        {
+            return m_document.CreateElement(name, m_document.DocumentElement.NamespaceURI);
+        }
+
+        #endregion
+
+        #region Character offsets
+
+        internal List<XmlText> TextNodes()
+        {
+            List<XmlText> list = new List<XmlText>();
+            foreach (XmlNode node in Body.SelectNodes(".//text()"))
+            {
+                XmlText text = node as XmlText;
+                if (text != null)
+                {
+                    list.Add(text);
+                }
+            }
+            return list;
+        }
+
+        // The number of body characters before the point (node, offset).
+        internal int OffsetOf(XmlNode node, int offset)
+        {
+            int count = 0;
+            Walk(Body, node, offset, ref count);
+            return count;
+        }
+
+        private static bool Walk(XmlNode current, XmlNode target, int offset, ref int count)
+        {
+            if (current == target)
+            {
+                if (current is XmlText)
+                {
+                    count += offset;
+                }
+                else
+                {
+                    for (int i = 0; i < offset && i < current.ChildNodes.Count; i++)
+                    {
+                        count += TextLength(current.ChildNodes[i]);
+                    }
+                }
+                return true;
+            }
+            if (current is XmlText)
+            {
+                count += current.Value.Length;
+                return false;
+            }
+            foreach (XmlNode child in current.ChildNodes)
+            {
+                if (Walk(child, target, offset, ref count))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private static int TextLength(XmlNode node)
+        {
+            if (node is XmlText)
+            {
+                return node.Value.Length;
+            }
+            int length = 0;
+            foreach (XmlNode child in node.ChildNodes)
+            {
+                length += TextLength(child);
+            }
+            return length;
+        }
+
+        // The point at a character offset; at the border of two text nodes a start point takes the
+        // next one and an end point the previous one.
+        internal void PointAt(int offset, bool isStart, C1TextPointer pointer)
+        {
+            List<XmlText> texts = TextNodes();
+            int before = 0;
+            for (int i = 0; i < texts.Count; i++)
+            {
+                int length = texts[i].Value.Length;
+                bool inside = isStart ? offset < before + length : offset <= before + length;
+                if (inside || i == texts.Count - 1)
+                {
+                    pointer.Set(texts[i], Math.Max(0, Math.Min(length, offset - before)));
+                    return;
+                }
+                before += length;
+            }
+            pointer.Set(Body, 0);
+        }
+
+        internal void SetSelection(int start, int length)
+        {
+            PointAt(start, length > 0, m_selection.Start);
+            PointAt(start + length, false, m_selection.End);
+            if (length == 0)
+            {
+                m_selection.Start.MoveTo(m_selection.End);
+            }
+        }
+
+        public int SelectionStart
+        {
+            get { return m_selection.StartOffset; }
+            set { SetSelection(Math.Max(0, value), 0); }
+        }
+
+        public int SelectionLength
+        {
+            get { return m_selection.EndOffset - m_selection.StartOffset; }
+            set { SetSelection(SelectionStart, Math.Max(0, value)); }
+        }
+
+        #endregion
+
+        #region Undo and transactions
+
+        private Snapshot TakeSnapshot()
+        {
+            Snapshot snapshot = new Snapshot();
+            snapshot.Xml = m_document.OuterXml;
+            snapshot.Start = SelectionStart;
+            snapshot.Length = SelectionLength;
+            return snapshot;
+        }
+
+        private void Restore(Snapshot snapshot)
+        {
+            m_document = Parse(snapshot.Xml);
+            SetSelection(snapshot.Start, snapshot.Length);
+        }
+
+        // Runs one change of the document; outside a transaction it is one undo step.
+        internal void Change(Action change)
+        {
+            if (m_transaction != null)
+            {
+                change();
+                return;
+            }
+            Snapshot before = TakeSnapshot();
+            try
+            {
+                change();
+            }
+            catch
+            {
+                Restore(before);
+                throw;
+            }
+            PushUndo(before);
+        }
+
+        private void PushUndo(Snapshot before)
+        {
+            if (before.Xml != m_document.OuterXml)
+            {
+                m_undo.Push(before);
+                m_redo.Clear();
+            }
+        }
+
+        public void BeginTransaction(string title)
+        {
+            if (m_transactionDepth++ == 0)
+            {
+                m_transaction = TakeSnapshot();
+            }
+        }
+
+        public void CommitTransaction()
+        {
+            if (m_transactionDepth > 0 && --m_transactionDepth == 0)
+            {
+                Snapshot before = m_transaction;
+                m_transaction = null;
+                PushUndo(before);
+            }
+        }
+
+        public void RollbackTransaction()
+        {
+            if (m_transaction != null)
+            {
+                Restore(m_transaction);
+            }
+            m_transaction = null;
+            m_transactionDepth = 0;
+        }
+
+        public bool CanUndo()
+        {
+            return m_undo.Count > 0;
+        }
+
+        public bool CanRedo()
+        {
+            return m_redo.Count > 0;
+        }
+
+        public void Undo()
+        {
+            if (m_undo.Count > 0)
+            {
+                m_redo.Push(TakeSnapshot());
+                Restore(m_undo.Pop());
+            }
+        }
+
+        public void Redo()
+        {
+            if (m_redo.Count > 0)
+            {
+                m_undo.Push(TakeSnapshot());
+                Restore(m_redo.Pop());
+            }
+        }
+
+        #endregion
+
+        #region Clipboard and dialogs
+
+        public bool CanCut
+        {
+            get { return CanCopy; }
+        }
+
+        public bool CanCopy
+        {
+            get { return Mode == EditorMode.Design && SelectionLength > 0; }
+        }
+
+        public bool CanPaste
+        {
+            get { return Mode == EditorMode.Design && (Clipboard.ContainsText() || Clipboard.ContainsData(DataFormats.Html)); }
+        }
+
+        public bool CanPasteAsText
+        {
+            get { return Mode == EditorMode.Design && Clipboard.ContainsText(); }
+        }
+
+        public void Copy()
+        {
+            DataObject data = new DataObject();
+            data.SetData(DataFormats.Html, m_selection.XmlText);
+            data.SetData(DataFormats.UnicodeText, m_selection.Text);
+            Clipboard.SetDataObject(data, true);
+        }
+
+        public void Cut()
+        {
+            Copy();
+            m_selection.Text = "";
+        }
+
+        public void Paste()
+        {
+            if (Clipboard.ContainsData(DataFormats.Html))
+            {
+                m_selection.XmlText = (string)Clipboard.GetData(DataFormats.Html);
+            }
+            else
+            {
+                m_selection.Text = Clipboard.GetText();
+            }
+            m_selection.Start.MoveTo(m_selection.End);
+        }
+
+        public void PasteAsText()
+        {
+            m_selection.Text = Clipboard.GetText();
+            m_selection.Start.MoveTo(m_selection.End);
+        }
+
+        // The vendor's dialogs are not rebuilt: nothing is drawn.
+        public void ShowDialog(DialogType type)
+        {
+        }
+
+        public bool CanShowDialog(DialogType type)
+        {
+            return Mode == EditorMode.Design && Body != null;
+        }
+
+        #endregion
+    }
+}
