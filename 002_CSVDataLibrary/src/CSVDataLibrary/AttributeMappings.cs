@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SliQUtilities;
+using PelviMexUtilities;
 
 namespace CSVDataLibrary
 {
@@ -98,7 +98,7 @@ namespace CSVDataLibrary
             if (Parent != null)
             {
                 CSimpleXmlElement sEl = Parent.AddChildElement("FirstRowContainsHeading",
-                    (FirstRowContainsHeadings ? "T" : "F"));
+                    (FirstRowContainsHeadings ? "1" : "0"));
 
                 foreach (string sValue in this.Mappings)
                 {

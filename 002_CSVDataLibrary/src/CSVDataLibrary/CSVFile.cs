@@ -100,7 +100,7 @@ namespace CSVDataLibrary
                     i += 1;
                     while (i < Parts.Length)
                     {
-                        str += "," + Parts[i];
+                        str += Environment.NewLine + Parts[i];
                         i += 1;
 
                         if (NumSeps(str) % 2 == 0)

@@ -345,7 +345,8 @@ namespace CSVDataLibrary
                 s.Equals("t") ||
                 s.Equals("true") ||
                 s.Equals("ok") ||
-                s.Equals("yes"))
+                s.Equals("yes") ||
+                s.Equals("1"))
 
                 return true;
             else
@@ -418,7 +419,7 @@ namespace CSVDataLibrary
             }
             else
             {
-                return (true);
+                return (false);
             }
         }
 

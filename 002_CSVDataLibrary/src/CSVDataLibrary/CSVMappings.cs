@@ -28,7 +28,7 @@ namespace CSVDataLibrary
 
 
 
-            mMappings.Add(ToIndex, Attribute);
+            mMappings[ToIndex] = Attribute;
 
             return (Result);
         }
