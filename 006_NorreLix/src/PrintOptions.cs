@@ -355,9 +355,10 @@ namespace NorreLix
 			PelviMexUtilities.CSimpleXmlElement E;
 			E = Element.AddChildElement("FontFamily", FontFamily);
 			E = Element.AddChildElement("FontSize", FontSize.ToString());
-			E = Element.AddChildElement("PrintLandscape", PrintLandscape ? "true" : "false");
-			E = Element.AddChildElement("PDFLandscape", PDFLandscape ? "true" : "false");
-			E = Element.AddChildElement("ShowReportTitle", ShowReportTitle ? "true" : "false");
+			E = Element.AddChildElement("PrintLandscape", PrintLandscape ? "1" : "0");
+			E = Element.AddChildElement("PDFLandscape", PDFLandscape ? "1" : "0");
+			E = Element.AddChildElement("ShowReportTitle", ShowReportTitle ? "1" : "0");
+			E = Element.AddChildElement("ShowFilterTable", ShowFilterTable ? "1" : "0");
 			E = Element.AddChildElement("AlternateLineColour", ColorToString(AlternateLineColour));
 			E = Element.AddChildElement("ReportTitleColour", ColorToString(ReportTitleColour));
 			E = Element.AddChildElement("ReportTitleFontSizeOverBase", ReportTitleFontSizeOverBase.ToString());

@@ -2,6 +2,7 @@ using System;
 
 
 using PelviMexUtilities;
+using NorreLix;
 
 
 namespace ValnoLio
@@ -12,14 +13,14 @@ namespace ValnoLio
         private string mvarUniqueID = "";
         private int mvarVersion = 0;
 
-        private ListOptions mvarOptions = null;
+        private PrintOptions mvarOptions = null;
 
         public ListDefinition()
         {
             Columns = new ListColumns();
             UniqueID = System.Guid.NewGuid().ToString();
 
-            Options = new ListOptions();
+            Options = new PrintOptions();
             Version = 1;
         }
 
@@ -42,7 +43,7 @@ namespace ValnoLio
             set { mvarVersion = value; }
         }
 
-        public ListOptions Options
+        public PrintOptions Options
         {
             get { return mvarOptions; }
             set { mvarOptions = value; }
