@@ -194,14 +194,20 @@ namespace C1.Win.C1Editor
 
         internal List<XmlText> TextNodes()
         {
+            return TextNodes(Body);
+        }
+
+        // The text nodes under a node in document order; XPath would join split text nodes.
+        internal static List<XmlText> TextNodes(XmlNode node)
+        {
             List<XmlText> list = new List<XmlText>();
-            foreach (XmlNode node in Body.SelectNodes(".//text()"))
+            if (node is XmlText)
             {
-                XmlText text = node as XmlText;
-                if (text != null)
-                {
-                    list.Add(text);
-                }
+                list.Add((XmlText)node);
+            }
+            foreach (XmlNode child in node.ChildNodes)
+            {
+                list.AddRange(TextNodes(child));
             }
             return list;
         }

@@ -155,20 +155,19 @@ namespace C1.Win.C1Editor
             XmlNodeList children = pointer.Node.ChildNodes;
             if (pointer.Offset < children.Count)
             {
-                XmlText text = children[pointer.Offset].SelectSingleNode("descendant-or-self::text()") as XmlText;
-                if (text != null)
+                List<XmlText> texts = C1Editor.TextNodes(children[pointer.Offset]);
+                if (texts.Count > 0)
                 {
-                    pointer.Set(text, 0);
+                    pointer.Set(texts[0], 0);
                     return;
                 }
             }
             if (pointer.Offset > 0 && pointer.Offset <= children.Count)
             {
-                XmlNodeList texts = children[pointer.Offset - 1].SelectNodes("descendant-or-self::text()");
-                XmlText text = texts.Count > 0 ? texts[texts.Count - 1] as XmlText : null;
-                if (text != null)
+                List<XmlText> texts = C1Editor.TextNodes(children[pointer.Offset - 1]);
+                if (texts.Count > 0)
                 {
-                    pointer.Set(text, text.Value.Length);
+                    pointer.Set(texts[texts.Count - 1], texts[texts.Count - 1].Value.Length);
                 }
             }
         }
@@ -461,14 +460,7 @@ namespace C1.Win.C1Editor
                     while ((element = Ancestor(text, tag)) != null)
                     {
                         // The text outside the range keeps the tag.
-                        List<XmlText> outside = new List<XmlText>();
-                        foreach (XmlNode node in element.SelectNodes(".//text()"))
-                        {
-                            if (node is XmlText && !selected.Contains((XmlText)node))
-                            {
-                                outside.Add((XmlText)node);
-                            }
-                        }
+                        List<XmlText> outside = C1Editor.TextNodes(element).FindAll(delegate (XmlText t) { return !selected.Contains(t); });
                         Unwrap(element);
                         foreach (XmlText other in outside)
                         {

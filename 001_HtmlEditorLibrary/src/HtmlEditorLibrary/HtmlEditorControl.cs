@@ -65,9 +65,9 @@ namespace HtmlEditorLibrary
         public void Clear()
         {
             // The counter is incremented before it is formatted, so the first new document is
-            // numbered 1 and each later call gets a higher number. The same format string supplies
-            // the prefix that Save checks for.
-            string xml = string.Format(Strings.NewDocFormat, ++_count);
+            // numbered 1 and each later call gets a higher number. The title comes from the same
+            // format string that supplies the prefix Save checks for.
+            string xml = string.Format(Strings.NewDocXml, string.Format(Strings.NewDocFormat, ++_count));
             bool rtn = _editor.LoadXml(xml, null);
         }
 
@@ -924,20 +924,19 @@ namespace HtmlEditorLibrary
             bool bret = false;
             XmlNode tnp1 = Editor.Selection.Start.Node;
             XmlNode tnp2 = Editor.Selection.End.Node;
-            // Each end of the selection is walked up to its body element. The list check below
-            // runs only when both ends reach a body.
-            while (tnp1 != null && !string.Equals(tnp1.Name, "body"))
+            // Each end of the selection is walked up to its list item. The list check below
+            // runs only when both ends are inside one.
+            while (tnp1 != null && !string.Equals(tnp1.Name, "li"))
             {
                 tnp1 = tnp1.ParentNode;
             }
-            while (tnp2 != null && !string.Equals(tnp2.Name, "body"))
+            while (tnp2 != null && !string.Equals(tnp2.Name, "li"))
             {
                 tnp2 = tnp2.ParentNode;
             }
             if (tnp1 != null && tnp2 != null)
             {
-                // Both ends climb to body, so they always compare equal when they share one
-                // document. In that case the method returns true without looking for any ol or ul.
+                // Both ends in the same list item are inside its list.
                 if (tnp1 == tnp2)
                 {
                     bret = true;
@@ -991,12 +990,13 @@ namespace HtmlEditorLibrary
             {
                 List<XmlNode> list = _editor.Selection.GetTags(C1StyleType.Paragraph, true);
                 XmlDocument doc = _editor.Document;
+                List<XmlNode> indents = new List<XmlNode>();
                 for (int i = 0; i < list.Count; i++)
                 {
                     XmlNode pna = list[i];
                     // This walks up from each selected paragraph to the nearest enclosing indent
-                    // element. Only that one level is unwrapped, so deeper nesting is reduced by
-                    // one step per call.
+                    // element. All of them are found before any is unwrapped, so paragraphs that
+                    // share one indent element lose that one level only, once per call.
                     while (pna != null)
                     {
                         if (string.Equals(pna.Name, Strings.IndentHtml))
@@ -1005,16 +1005,20 @@ namespace HtmlEditorLibrary
                         }
                         pna = pna.ParentNode;
                     }
-                    if (pna != null && string.Equals(pna.Name, Strings.IndentHtml))
+                    if (pna != null && !indents.Contains(pna))
                     {
-                        // The children are moved out in order ahead of the wrapper, so they keep
-                        // their sequence. The wrapper is removed only after it is empty.
-                        while (pna.HasChildNodes)
-                        {
-                            XmlNode retk = pna.ParentNode.InsertBefore(pna.FirstChild, pna);
-                        }
-                        XmlNode retm = pna.ParentNode.RemoveChild(pna);
+                        indents.Add(pna);
                     }
+                }
+                foreach (XmlNode pna in indents)
+                {
+                    // The children are moved out in order ahead of the wrapper, so they keep
+                    // their sequence. The wrapper is removed only after it is empty.
+                    while (pna.HasChildNodes)
+                    {
+                        XmlNode retk = pna.ParentNode.InsertBefore(pna.FirstChild, pna);
+                    }
+                    XmlNode retm = pna.ParentNode.RemoveChild(pna);
                 }
                 this._editor.CommitTransaction();
             }
