@@ -8,6 +8,8 @@ namespace TelraDor
 {
 	public sealed class CCompanyData: ICloneable, InterfaceData
 	{
+		public static readonly string FILE_NAME = "Company";
+
 		string
 			_Name = "",
 			_Address = "",

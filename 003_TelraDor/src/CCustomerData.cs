@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using SliQUtilities;
+using PelviMexUtilities;
 using TalsaRia;
-using SliQDatabaseUtilities;
+using PelviMexDatabaseUtilities;
 
 
 namespace TelraDor {
@@ -14,6 +14,9 @@ namespace TelraDor {
     /// where it should count.
     /// </summary>
     public sealed class CCustomerData : InterfaceData {
+        public static readonly string FILE_NAME = "Customers";
+        public static readonly string SUPPLIER_FILE_NAME = "Suppliers";
+
         // tell us what type of data is stored in here
         public enum T_TYPE {
             /// <summary>
@@ -76,6 +79,7 @@ namespace TelraDor {
         /// </summary>
         /// <param name="TheDataType"></param>
         public CCustomerData(CDataAccess DataAccess, T_TYPE TheDataType) {
+            this.ID = -1;
             this.DataType = TheDataType;
 
             if (DataAccess == null) {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SliQUtilities;
+using PelviMexUtilities;
 
 
 namespace TelraDor
@@ -13,6 +13,8 @@ namespace TelraDor
     /// </summary>
     public sealed class CCustomerMessageList : IDisposable
     {
+        public static readonly string FILE_NAME = "CustomerMessages";
+
         private ArrayList m_MessageList = new ArrayList();
 
         public CCustomerMessageList() 

@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
-using SliQDatabaseUtilities;
-using SliQUtilities;
+using PelviMexDatabaseUtilities;
+using PelviMexUtilities;
 using Localization;
 
 
@@ -520,15 +520,15 @@ namespace TelraDor
 		}
 
 				
-		public void SaveItemAsFirstEntry(CSliQEmailTemplate Data, String TableName)
+		public void SaveItemAsFirstEntry(CPelviMexEmailTemplate Data, String TableName)
 		{
-			TableData<CSliQEmailTemplate> Table = new TableData<CSliQEmailTemplate>(databaseConnection, TableName, "");
+			TableData<CPelviMexEmailTemplate> Table = new TableData<CPelviMexEmailTemplate>(databaseConnection, TableName, "");
 			Table.SaveItemAsFirstEntry(Data);		
 		}
 
-		public void GetFirstEntry(CSliQEmailTemplate Data, String TableName)
+		public void GetFirstEntry(CPelviMexEmailTemplate Data, String TableName)
 		{
-			TableData<CSliQEmailTemplate> Table = new TableData<CSliQEmailTemplate>(databaseConnection, TableName, "");
+			TableData<CPelviMexEmailTemplate> Table = new TableData<CPelviMexEmailTemplate>(databaseConnection, TableName, "");
 			Table.GetFirstItem(Data);		
 		}
 
@@ -785,7 +785,7 @@ namespace TelraDor
 			{
 				CPaymentTerms ThePaymentTerms = PaymentTerms;
 				// With no payment terms available, a fresh default term is returned.
-				if (ThePaymentTerms == null)
+				if (ThePaymentTerms.Count == 0)
 					return new CPaymentTerm();
 
 				int DefaultTermIndex = SliQInvoicingOptions.DefaultPaymentTermIndex;

@@ -512,8 +512,10 @@ namespace TelraDor {
 							}
 						}
 					}
-					// Tags are normalized only when at least one picture was written.
+					// Only when at least one picture was written are the pictures resized as their
+					// tags ask and the tags normalized.
 					if (ImageSizes.Count > 0) {
+						Html = SaveImagesAsRequired(ImageSizes, Html);
 						Html = NormalizeAllImageTags(Html);
 					}
 				}
