@@ -3,9 +3,12 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.IO;
 using System.Reflection;
+using Localization;
 using Mono.Data.Sqlite;
 using PelviMexDatabaseUtilities;
 using PelviMexUtilities;
+using VistaDB;
+using VistaDB.DDA;
 
 namespace TelraDor
 {
@@ -60,6 +63,8 @@ namespace TelraDor
 				Command.CommandText = Schema.ReadToEnd();
 				Command.ExecuteNonQuery();
 			}
+			bool RequiredUpdates = false;
+			ValidatePelviMexBioMetricDb(this, ref RequiredUpdates);
 
 			invoiceDataList = LoadInvoices(CInvoiceData.FILE_NAME);
 			quoteDataList = LoadInvoices(CInvoiceData.QUOTE_FILE_NAME);
@@ -140,6 +145,117 @@ namespace TelraDor
 					Lines.Add(Line.Trim());
 			}
 			Text = string.Join("\r\n", Lines.ToArray());
+		}
+
+		public string DataPath
+		{
+			get { return dataPath; }
+		}
+
+		public bool ConnectionIsOpen
+		{
+			get { return databaseConnection != null && databaseConnection.State == System.Data.ConnectionState.Open; }
+		}
+
+		/// <summary>
+		/// Releases this instance's connection, so that the file can be opened exclusively.
+		/// </summary>
+		public void UnLockDB()
+		{
+			databaseConnection.Close();
+		}
+
+		public void LockDB()
+		{
+			databaseConnection.Open();
+		}
+
+		public static bool FieldNameExists(IVistaDBTableSchema Schema, string Column)
+		{
+			return Schema[Column] != null;
+		}
+
+		/// <summary>
+		/// Lets every column of the schema hold nulls, as the rows already there have none in the
+		/// columns that are added. Only the schema changes; AlterTable writes it.
+		/// </summary>
+		public static void PrepareTableSchema(IVistaDBDatabase Database, IVistaDBTableSchema Schema)
+		{
+			foreach (IVistaDBColumnAttributes Column in new List<IVistaDBColumnAttributes>(Schema))
+				Schema.DefineColumnAttributes(Column.Name, true, false, false, false, null, null);
+		}
+
+		private int Execute(string Sql, params object[] Values)
+		{
+			using (DbCommand Command = databaseConnection.CreateCommand())
+			{
+				Command.CommandText = Sql;
+				for (int i = 0; i < Values.Length; i++)
+				{
+					DbParameter Parameter = Command.CreateParameter();
+					Parameter.ParameterName = "@p" + i;
+					Parameter.Value = Values[i];
+					Command.Parameters.Add(Parameter);
+				}
+				return Command.ExecuteNonQuery();
+			}
+		}
+
+		private static string Quoted(int Id)
+		{
+			return "\"" + ResourceStrings.Get(Id) + "\"";
+		}
+
+		// Existing rows get 0 in a column that was added to them, instead of null.
+		private void SetNullsToZero(int Table, params int[] Columns)
+		{
+			foreach (int Column in Columns)
+				Execute("UPDATE " + Quoted(Table) + " SET " + Quoted(Column) + " = @p0 WHERE " + Quoted(Column) + " IS NULL", 0);
+		}
+
+		public static void If_namespaces_Exists_Remove_It(CDataAccess DataAccess)
+		{
+			DataAccess.Execute("DROP TABLE IF EXISTS \"namespaces\"");
+		}
+
+		// A new key/value, settings or profiles table gets its first row.
+		public static void InitializeKeyValueTable(CDataAccess DataAccess)
+		{
+			DataAccess.Execute("INSERT INTO " + Quoted(46043) + " DEFAULT VALUES");
+		}
+
+		public static void InitializeSettingsTable(CDataAccess DataAccess)
+		{
+			DataAccess.Execute("INSERT INTO " + Quoted(45953) + " DEFAULT VALUES");
+		}
+
+		public static void InitializeProfilesTable(CDataAccess DataAccess)
+		{
+			DataAccess.Execute("INSERT INTO " + Quoted(45920) + " DEFAULT VALUES");
+		}
+
+		public static void UpdateFlagColumn(CDataAccess DataAccess)
+		{
+			DataAccess.SetNullsToZero(46138, 46778);
+		}
+
+		public static void UpdateCounterColumn(CDataAccess DataAccess)
+		{
+			DataAccess.SetNullsToZero(46138, 47014);
+		}
+
+		public static void UpdateMeasurementColumns(CDataAccess DataAccess)
+		{
+			foreach (int Table in new int[] { 46187, 46170, 46559 })
+				DataAccess.SetNullsToZero(Table, 2292, 2309, 2330);
+		}
+
+		/// <summary>
+		/// Fills a new archive table with the rows of the table whose schema it copies.
+		/// </summary>
+		public static void InitializeArchiveTable(CDataAccess DataAccess)
+		{
+			DataAccess.Execute("INSERT INTO " + Quoted(46516) + " SELECT * FROM " + Quoted(46170));
 		}
 
 		public void Dispose()

@@ -169,80 +169,50 @@ namespace TelraDor
 	}
 
 	/// <summary>
-	/// A line of an invoice, quote or order; its parent is the invoice's unique ID.
+	/// A row that belongs to an invoice, quote or order: its parent is the invoice's unique ID.
 	/// </summary>
-	public sealed class CInvoiceItem : InterfaceData
+	public abstract class CInvoiceChildData : StoredData
 	{
-		public static readonly string FILE_NAME = "InvoiceItems";
 		// The column that holds the parent invoice's unique ID.
-		public static readonly string ID = "parentuniqueid";
-
-		private int m_ID = -1;
-		private CDataAccess m_DataAccess;
+		protected const string PARENT_COLUMN = "parentuniqueid";
 
 		public string UniqueParentID { get; set; }
+
+		public override bool GetFromRow(DataRow Row)
+		{
+			UniqueParentID = DataGetterSetters.GetString(PARENT_COLUMN, Row);
+			return true;
+		}
+
+		public override bool AddToRow(DataRow Row)
+		{
+			Row[PARENT_COLUMN] = UniqueParentID;
+			return true;
+		}
+	}
+
+	/// <summary>
+	/// A line of an invoice, quote or order.
+	/// </summary>
+	public sealed class CInvoiceItem : CInvoiceChildData
+	{
+		public static readonly string FILE_NAME = "InvoiceItems";
+		public static readonly string ID = PARENT_COLUMN;
+
+		private CDataAccess m_DataAccess;
 
 		public CDataAccess DataAccess
 		{
 			set { m_DataAccess = value; }
 		}
-
-		public bool GetFromRow(DataRow Row)
-		{
-			UniqueParentID = DataGetterSetters.GetString(ID, Row);
-			return true;
-		}
-
-		public bool AddToRow(DataRow Row)
-		{
-			Row[ID] = UniqueParentID;
-			return true;
-		}
-
-		public void SetID(int TheID)
-		{
-			m_ID = TheID;
-		}
-
-		public int GetID()
-		{
-			return m_ID;
-		}
 	}
 
 	/// <summary>
-	/// A payment against an invoice; its parent is the invoice's unique ID.
+	/// A payment against an invoice.
 	/// </summary>
-	public sealed class CPayment : InterfaceData
+	public sealed class CPayment : CInvoiceChildData
 	{
 		public static readonly string FILE_NAME = "Payments";
-		// The column that holds the parent invoice's unique ID.
-		public static readonly string ID = "parentuniqueid";
-
-		private int m_ID = -1;
-
-		public string UniqueParentID { get; set; }
-
-		public bool GetFromRow(DataRow Row)
-		{
-			UniqueParentID = DataGetterSetters.GetString(ID, Row);
-			return true;
-		}
-
-		public bool AddToRow(DataRow Row)
-		{
-			Row[ID] = UniqueParentID;
-			return true;
-		}
-
-		public void SetID(int TheID)
-		{
-			m_ID = TheID;
-		}
-
-		public int GetID()
-		{
-			return m_ID;
-		}
+		public static readonly string ID = PARENT_COLUMN;
 	}
 }
