@@ -210,6 +210,25 @@ namespace Tests
         }
 
         [Fact]
+        public void PrintTemplatesArePickedFromTheTemplatesFolder()
+        {
+            Directory.CreateDirectory(Path.Combine(m_folder, "Templates"));
+            File.WriteAllText(Path.Combine(m_folder, "Templates", "Invoice plain.tpl"), "");
+            File.WriteAllText(Path.Combine(m_folder, "Templates", "Statement.tpl"), "");
+            CDataAccess data = Open();
+            using (TalsaRia.CParentForm form = data.CompanyData.InvoiceForm(data))
+                Assert.Equal("Invoice plain", form.Text);
+            Assert.Equal("Invoice plain.tpl", data.CompanyData.TheInvoiceTemplateFileName);
+            Assert.Null(data.CompanyData.QuoteForm(data));
+
+            CCustomerData customer = new CCustomerData { InvoiceTemplateFileName = "Gone.tpl", StatementTemplateFileName = "Statement.tpl" };
+            using (TalsaRia.CParentForm form = customer.InvoiceForm(data))
+                Assert.Equal("Invoice plain", form.Text);
+            using (TalsaRia.CParentForm form = customer.StatementForm(data))
+                Assert.Equal("Statement", form.Text);
+        }
+
+        [Fact]
         public void VatRatesPaymentTermsAndTheDefaultTerm()
         {
             Assert.Equal(0, Open().DefaultPaymentTerm.Term);
