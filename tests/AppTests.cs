@@ -6,6 +6,9 @@ using PelviMexUtilities;
 using ValnoLio;
 using Xunit;
 
+// Windows Forms under Mono is not safe to drive from several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     public class AppTests

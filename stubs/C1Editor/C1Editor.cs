@@ -477,7 +477,7 @@ namespace C1.Win.C1Editor
 
         public bool CanShowDialog(DialogType type)
         {
-            return Mode == EditorMode.Design && Body != null;
+            return Mode == EditorMode.Design;
         }
 
         #endregion
