@@ -181,7 +181,7 @@ namespace TelraDor
 		/// </summary>
 		public static void PrepareTableSchema(IVistaDBDatabase Database, IVistaDBTableSchema Schema)
 		{
-			foreach (IVistaDBColumnAttributes Column in new List<IVistaDBColumnAttributes>(Schema))
+			foreach (IVistaDBColumnAttributes Column in Schema)
 				Schema.DefineColumnAttributes(Column.Name, true, false, false, false, null, null);
 		}
 

@@ -10,7 +10,7 @@ namespace TelraDor
 	/// An invoice, quote, purchase order or recurring transaction, with its items and payments.
 	/// The customer is stored by its unique ID and found in the data's cached contacts.
 	/// </summary>
-	public sealed class CInvoiceData : InterfaceData
+	public sealed class CInvoiceData : StoredData
 	{
 		public enum T_KIND
 		{
@@ -25,7 +25,6 @@ namespace TelraDor
 		public static readonly string ORDER_FILE_NAME = "Orders";
 		public static readonly string RECURRING_FILE_NAME = "RecurringTransactions";
 
-		private int m_ID = -1;
 		private string m_CustomerUniqueID = "";
 		private CDataAccess m_DataAccess;
 		private ArrayList m_Items = new ArrayList();
@@ -104,7 +103,7 @@ namespace TelraDor
 			get { return m_Payments; }
 		}
 
-		public bool GetFromRow(DataRow Row)
+		public override bool GetFromRow(DataRow Row)
 		{
 			UniqueID = DataGetterSetters.GetString("UniqueID", Row);
 			Kind = (T_KIND)DataGetterSetters.GetInt32("Kind", Row);
@@ -119,7 +118,7 @@ namespace TelraDor
 			return true;
 		}
 
-		public bool AddToRow(DataRow Row)
+		public override bool AddToRow(DataRow Row)
 		{
 			Row["UniqueID"] = UniqueID;
 			Row["Kind"] = (int)Kind;
@@ -132,16 +131,6 @@ namespace TelraDor
 			Row["TermType"] = TermType;
 			Row["PaymentTerm"] = PaymentTerm;
 			return true;
-		}
-
-		public void SetID(int TheID)
-		{
-			m_ID = TheID;
-		}
-
-		public int GetID()
-		{
-			return m_ID;
 		}
 	}
 

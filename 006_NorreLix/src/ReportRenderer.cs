@@ -10,12 +10,10 @@ namespace NorreLix
     public sealed class ReportRenderer
     {
         private ReportGroups mReport;
-        private DataPrinter mPrinter;
         private ColumnRenderers mColRenderers;
 
         public ReportRenderer(DataPrinter Printer, ReportGroups Report)
         {
-            mPrinter = Printer;
             mReport = Report;
             mColRenderers = new ColumnRenderers(Report.Definition);
         }

@@ -179,11 +179,6 @@ namespace C1.Win.C1Editor
 
         #region Text
 
-        private bool IsCollapsed
-        {
-            get { return StartOffset == EndOffset && Start.Node == End.Node && Start.Offset == End.Offset; }
-        }
-
         // The text nodes that share characters with the range, without changing the document.
         private List<XmlText> TouchedTextNodes()
         {
@@ -198,10 +193,9 @@ namespace C1.Win.C1Editor
                 }
                 before += length;
             }
-            if (list.Count == 0 && Start.Node != null)
+            if (list.Count == 0 && Start.Node is XmlText)
             {
-                list.Add(Start.Node as XmlText);
-                list.RemoveAll(delegate (XmlText t) { return t == null; });
+                list.Add((XmlText)Start.Node);
             }
             return list;
         }
