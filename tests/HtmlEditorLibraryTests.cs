@@ -67,6 +67,45 @@ namespace Tests
         }
 
         [Fact]
+        public void TextKeepsSpacesBetweenFormattedWordsAndBreaksBetweenParagraphs()
+        {
+            string dear = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p><b>Dear</b> <i>Ann</i>,</p><h1>thanks</h1><ul><li>for 3 apples.</li></ul>");
+            string dearText = "Dear Ann," + Environment.NewLine + "thanks" + Environment.NewLine + "for 3 apples.";
+            m_control.Xml = dear;
+            Assert.Equal(dearText, m_control.Text);
+            string file = Path.Combine(m_folder, "dear.htm");
+            File.WriteAllText(file, dear);
+            m_control.Clear();
+            m_control.Load(file);
+            Assert.Equal(dearText, m_control.Text);
+            m_control.FixSource();
+            Assert.Equal(dearText, m_control.Text);
+
+            TextSelected("red green navy", 0, 3);
+            m_control.SelectionFontBold = true;
+            m_control.Select(4, 5);
+            m_control.SelectionColor = Color.Green;
+            m_control.Undo();
+            Assert.Equal("red green navy", m_control.Text);
+            m_control.Redo();
+            Assert.Equal("red green navy", m_control.Text);
+        }
+
+        [Fact]
+        public void SourceModeKeepsTheSourceUntilItIsFixed()
+        {
+            Assert.Throws<System.Xml.XmlException>(() => m_control.Xml = "<p>one<p>two");
+            m_control.Mode = EditorMode.Source;
+            m_control.Xml = "<p>one<p>two";
+            Assert.Equal("<p>one<p>two", m_control.Xml);
+            Assert.False(m_control.ValidateSource());
+            m_control.FixSource();
+            Assert.True(m_control.ValidateSource());
+            Assert.Equal("<p>one</p><p>two</p>", Body);
+            Assert.Equal("one" + Environment.NewLine + "two", m_control.Text);
+        }
+
+        [Fact]
         public void UndoAndRedoStepsAndTransactions()
         {
             m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p>hello</p>");
@@ -118,11 +157,50 @@ namespace Tests
             m_control.Select(5, 0);
             m_control.Paste(true);
             Assert.Equal("therehello ", m_control.Text);
-            m_control.Select(0, 5);
+        }
+
+        [Fact]
+        public void PasteKeepsTheCopiedFormattingAndAnEmptyClipboardChangesNothing()
+        {
+            m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p>one <b>two</b></p>");
+            m_control.Select(4, 3);
             m_control.Copy();
-            m_control.Select(11, 0);
+            m_control.Select(0, 0);
             m_control.Paste(false);
-            Assert.Equal("therehello there", m_control.Text);
+            Assert.Equal("<p><b>two</b>one <b>two</b></p>", Body);
+            m_control.Select(3, 3);
+            m_control.Paste(true);
+            Assert.Equal("<p><b>two</b>two <b>two</b></p>", Body);
+
+            Clipboard.Clear();
+            m_control.Select(3, 3);
+            m_control.Paste(true);
+            m_control.Paste(false);
+            Assert.Equal("twotwo two", m_control.Text);
+        }
+
+        [Fact]
+        public void RemovingAFormatFromPartOfARunKeepsItOnTheRest()
+        {
+            m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p><b>bold words here</b></p>");
+            m_control.Select(0, 4);
+            m_control.ClearFontFormatting();
+            m_control.Select(5, 5);
+            Assert.True(m_control.SelectionFontBold);
+            Assert.Equal("<p>bold<b> words here</b></p>", Body);
+
+            TextSelected("hello world", 0, 11);
+            m_control.SelectionFontUnderline = true;
+            m_control.SelectionColor = Color.Red;
+            m_control.Select(6, 5);
+            m_control.SelectionFontUnderline = false;
+            m_control.SelectionColor = Color.Empty;
+            m_control.Select(0, 5);
+            Assert.True(m_control.SelectionFontUnderline);
+            Assert.Equal(Color.Red.ToArgb(), m_control.SelectionColor.ToArgb());
+            m_control.Select(6, 5);
+            Assert.False(m_control.SelectionFontUnderline);
+            Assert.Equal(Color.Empty, m_control.SelectionColor);
         }
 
         [Fact]

@@ -25,6 +25,8 @@ namespace C1.Win.C1Editor
         }
 
         private XmlDocument m_document;
+        private string m_source;
+        private EditorMode m_mode;
         private readonly C1TextRange m_selection;
         private readonly Stack<Snapshot> m_undo = new Stack<Snapshot>();
         private readonly Stack<Snapshot> m_redo = new Stack<Snapshot>();
@@ -52,7 +54,19 @@ namespace C1.Win.C1Editor
 
         public string XmlExtensions { get; set; }
 
-        public EditorMode Mode { get; set; }
+        // Leaving Source mode drops a source that FixSource has not loaded.
+        public EditorMode Mode
+        {
+            get { return m_mode; }
+            set
+            {
+                m_mode = value;
+                if (value != EditorMode.Source)
+                {
+                    m_source = null;
+                }
+            }
+        }
 
         public XmlDocument Document
         {
@@ -104,10 +118,19 @@ namespace C1.Win.C1Editor
             return true;
         }
 
+        // In Source mode the text set is kept as the source as it is, until FixSource loads it.
         public string Xml
         {
-            get { return m_document.OuterXml; }
-            set { LoadDocument(Parse(value)); }
+            get { return m_source ?? m_document.OuterXml; }
+            set
+            {
+                if (Mode == EditorMode.Source)
+                {
+                    m_source = value;
+                    return;
+                }
+                LoadDocument(Parse(value));
+            }
         }
 
         public bool ValidateSource()
@@ -123,14 +146,39 @@ namespace C1.Win.C1Editor
             }
         }
 
+        // HtmlAgilityPack repairs the source; its title and body are loaded as XHTML.
         public void FixSource()
         {
-            Xml = Xml;
+            HtmlAgilityPack.HtmlDocument html = new HtmlAgilityPack.HtmlDocument();
+            html.OptionOutputAsXml = true;
+            html.LoadHtml(Xml);
+            // The XML output escapes each text's '&', so the text holds its characters, not entities.
+            foreach (HtmlAgilityPack.HtmlTextNode text in html.DocumentNode.Descendants("#text"))
+            {
+                text.Text = HtmlAgilityPack.HtmlEntity.DeEntitize(text.Text);
+            }
+            HtmlAgilityPack.HtmlNode title = html.DocumentNode.SelectSingleNode("//title");
+            HtmlAgilityPack.HtmlNode body = html.DocumentNode.SelectSingleNode("//body") ?? html.DocumentNode;
+            if (title != null)
+            {
+                title.Remove();
+            }
+            string xml = EMPTY_DOCUMENT.Replace("<title>", "<title>" + (title == null ? "" : title.WriteContentTo()));
+            LoadDocument(Parse(xml.Replace("<body>", "<body>" + body.WriteContentTo())));
         }
 
         public override string Text
         {
-            get { return m_document == null ? base.Text : Body.InnerText; }
+            get
+            {
+                if (m_document == null)
+                {
+                    return base.Text;
+                }
+                StringBuilder sb = new StringBuilder();
+                AppendText(Body, sb);
+                return sb.ToString();
+            }
             set
             {
                 if (m_document == null)
@@ -150,6 +198,25 @@ namespace C1.Win.C1Editor
             }
         }
 
+        // The text under a node, with a line break before each paragraph, heading or list item
+        // that follows other text.
+        private static void AppendText(XmlNode node, StringBuilder sb)
+        {
+            if (node is XmlText)
+            {
+                sb.Append(node.Value);
+                return;
+            }
+            if (C1TextRange.IsBlock(node.Name) && sb.Length > 0 && sb[sb.Length - 1] != '\n')
+            {
+                sb.Append(Environment.NewLine);
+            }
+            foreach (XmlNode child in node.ChildNodes)
+            {
+                AppendText(child, sb);
+            }
+        }
+
         internal static XmlDocument Parse(string xml)
         {
             XmlReaderSettings settings = new XmlReaderSettings();
@@ -157,16 +224,36 @@ namespace C1.Win.C1Editor
             settings.XmlResolver = null;
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
+            doc.PreserveWhitespace = true;
             using (XmlReader reader = XmlReader.Create(new StringReader(xml ?? ""), settings))
             {
                 doc.Load(reader);
             }
+            KeepSpacesAsText(doc.DocumentElement);
             return doc;
+        }
+
+        // Whitespace inside a paragraph or a formatted run is text, such as the space between two
+        // formatted words; whitespace between blocks is layout.
+        private static void KeepSpacesAsText(XmlNode node)
+        {
+            for (XmlNode child = node.FirstChild; child != null; child = child.NextSibling)
+            {
+                bool space = child.NodeType == XmlNodeType.Whitespace || child.NodeType == XmlNodeType.SignificantWhitespace;
+                if (space && (C1TextRange.IsBlock(node.Name) || C1TextRange.IsInlineFormat(node.Name) || node.Name == "a"))
+                {
+                    XmlNode text = node.OwnerDocument.CreateTextNode(child.Value);
+                    node.ReplaceChild(text, child);
+                    child = text;
+                }
+                KeepSpacesAsText(child);
+            }
         }
 
         private void LoadDocument(XmlDocument doc)
         {
             m_document = doc;
+            m_source = null;
             m_undo.Clear();
             m_redo.Clear();
             m_transaction = null;
@@ -451,8 +538,13 @@ namespace C1.Win.C1Editor
             m_selection.Text = "";
         }
 
+        // With nothing to paste, nothing changes.
         public void Paste()
         {
+            if (!CanPaste)
+            {
+                return;
+            }
             if (Clipboard.ContainsData(DataFormats.Html))
             {
                 m_selection.XmlText = (string)Clipboard.GetData(DataFormats.Html);
@@ -466,6 +558,10 @@ namespace C1.Win.C1Editor
 
         public void PasteAsText()
         {
+            if (!CanPasteAsText)
+            {
+                return;
+            }
             m_selection.Text = Clipboard.GetText();
             m_selection.Start.MoveTo(m_selection.End);
         }

@@ -2,7 +2,6 @@
 // editor's live XHTML document between two points, with the editing calls that the project makes.
 using System;
 using System.Collections.Generic;
-using System.Security;
 using System.Text;
 using System.Xml;
 
@@ -242,24 +241,35 @@ namespace C1.Win.C1Editor
             return list;
         }
 
+        // The range's text, or its markup: each piece of text inside copies of its inline elements
+        // up to the paragraph.
+        private string Collect(bool markup)
+        {
+            StringBuilder sb = new StringBuilder();
+            int start = StartOffset, end = EndOffset, before = 0;
+            foreach (XmlText text in m_editor.TextNodes())
+            {
+                int length = text.Value.Length;
+                int from = Math.Max(start, before), to = Math.Min(end, before + length);
+                if (to > from)
+                {
+                    XmlNode piece = Document.CreateTextNode(text.Value.Substring(from - before, to - from));
+                    for (XmlNode parent = text.ParentNode; markup && IsInlineFormat(parent.Name); parent = parent.ParentNode)
+                    {
+                        XmlNode copy = parent.CloneNode(false);
+                        copy.AppendChild(piece);
+                        piece = copy;
+                    }
+                    sb.Append(markup ? piece.OuterXml : piece.Value);
+                }
+                before += length;
+            }
+            return sb.ToString().Replace(" xmlns=\"" + Document.DocumentElement.NamespaceURI + "\"", "");
+        }
+
         public string Text
         {
-            get
-            {
-                StringBuilder sb = new StringBuilder();
-                int start = StartOffset, end = EndOffset, before = 0;
-                foreach (XmlText text in m_editor.TextNodes())
-                {
-                    int length = text.Value.Length;
-                    int from = Math.Max(start, before), to = Math.Min(end, before + length);
-                    if (to > from)
-                    {
-                        sb.Append(text.Value, from - before, to - from);
-                    }
-                    before += length;
-                }
-                return sb.ToString();
-            }
+            get { return Collect(false); }
             set
             {
                 m_editor.Change(delegate
@@ -275,7 +285,7 @@ namespace C1.Win.C1Editor
         // Setting replaces the range with an XHTML fragment; the range ends after it.
         public string XmlText
         {
-            get { return SecurityElement.Escape(Text); }
+            get { return Collect(true); }
             set
             {
                 m_editor.Change(delegate
@@ -376,12 +386,12 @@ namespace C1.Win.C1Editor
             return null;
         }
 
-        private static bool IsBlock(string name)
+        internal static bool IsBlock(string name)
         {
             return Array.IndexOf(BLOCKS, name) >= 0;
         }
 
-        private static bool IsInlineFormat(string name)
+        internal static bool IsInlineFormat(string name)
         {
             return Array.IndexOf(INLINE_FORMATS, name) >= 0;
         }
@@ -397,6 +407,18 @@ namespace C1.Win.C1Editor
             node.ParentNode.ReplaceChild(element, node);
             element.AppendChild(node);
             return element;
+        }
+
+        // The element's text outside the range keeps the element's formatting: each piece is
+        // wrapped in a copy of the element.
+        private static void KeepOutside(XmlNode element, List<XmlText> selected)
+        {
+            foreach (XmlText other in C1Editor.TextNodes(element).FindAll(delegate (XmlText t) { return !selected.Contains(t); }))
+            {
+                XmlNode copy = element.CloneNode(false);
+                other.ParentNode.ReplaceChild(copy, other);
+                copy.AppendChild(other);
+            }
         }
 
         private static void Unwrap(XmlNode element)
@@ -453,13 +475,8 @@ namespace C1.Win.C1Editor
                     XmlElement element;
                     while ((element = Ancestor(text, tag)) != null)
                     {
-                        // The text outside the range keeps the tag.
-                        List<XmlText> outside = C1Editor.TextNodes(element).FindAll(delegate (XmlText t) { return !selected.Contains(t); });
+                        KeepOutside(element, selected);
                         Unwrap(element);
-                        foreach (XmlText other in outside)
-                        {
-                            Wrap(other, tag);
-                        }
                     }
                 }
             });
@@ -658,6 +675,10 @@ namespace C1.Win.C1Editor
                         Dictionary<string, string> style = ReadStyle(node);
                         if (style.Remove(property))
                         {
+                            if (IsInlineFormat(node.Name))
+                            {
+                                KeepOutside(node, texts);
+                            }
                             WriteStyle((XmlElement)node, style);
                             if (node.Name == "span" && node.Attributes.Count == 0)
                             {
@@ -674,7 +695,8 @@ namespace C1.Win.C1Editor
         {
             m_editor.Change(delegate
             {
-                foreach (XmlText text in SelectedTextNodes())
+                List<XmlText> selected = SelectedTextNodes();
+                foreach (XmlText text in selected)
                 {
                     XmlNode node = text.ParentNode;
                     while (node != null && node.Name != "body" && node is XmlElement)
@@ -682,6 +704,7 @@ namespace C1.Win.C1Editor
                         XmlNode parent = node.ParentNode;
                         if (IsInlineFormat(node.Name))
                         {
+                            KeepOutside(node, selected);
                             Unwrap(node);
                         }
                         node = parent;
