@@ -282,8 +282,6 @@ namespace Tests
             Assert.Equal("Invoice INV7 from Acme", mail.GetSubject());
             Assert.Contains("Dear Ms Ann Lee", mail.GetBody());
             Assert.Contains("for £12.50, due on 31/03/2024", mail.GetBody());
-            Assert.Contains("1 Mill Lane<br />Leeds", CPelviMexEmailTemplate.Template(invoice, "", "", customer.PrimaryContact, data,
-                new CPelviMexEmailTemplate("", "", "", "[COMPANY_ADDRESS] [DATE+7]"), CPelviMexEmailTemplate.InvoiceTemplateFields(), "InvoiceEmailTemplate").GetHtmlBody());
 
             CPelviMexEmailTemplate statement = CPelviMexEmailTemplate.Template(new CCustomerStatement { StatementDate = new DateTime(2024, 4, 30) }, customer, data,
                 CPelviMexEmailTemplate.DefaultStatementTemplate(), CPelviMexEmailTemplate.StatementTemplateFields(), "StatementEmailTemplate");
@@ -298,6 +296,33 @@ namespace Tests
             loaded.LoadData(Open());
             Assert.Equal("Our quote [QUOTE_ID]", loaded.GetSubject());
             Assert.Equal("a@x.com;b@x.com", loaded.GetCC());
+        }
+
+        [Fact]
+        public void AnInvoiceKeepsTheContactItWasGiven()
+        {
+            CDataAccess data = Open();
+            CCustomerData customer = Contact(data, CCustomerData.T_TYPE.Customers, "Bob Ltd");
+            CInvoiceData invoice = new CInvoiceData { CustomerData = customer, DataAccess = data };
+            Assert.Same(customer, invoice.CustomerData);
+            CPelviMexEmailTemplate mail = CPelviMexEmailTemplate.Template(invoice, "", "", customer.PrimaryContact, data,
+                new CPelviMexEmailTemplate("", "", "For [CUSTOMER_COMPANY]", "[CUSTOMER_COMPANY_ADDRESS]"), CPelviMexEmailTemplate.InvoiceTemplateFields(), "InvoiceEmailTemplate");
+            Assert.Equal("For Bob Ltd", mail.GetSubject());
+            Assert.Equal("1 High St\nLeeds", mail.GetBody());
+        }
+
+        [Fact]
+        public void TheFilledHtmlBodyShowsEachValueAsItsOwnText()
+        {
+            CDataAccess data = Open();
+            data.CompanyData.Name = "Telra & Sons <Ltd>";
+            data.CompanyData.Address = "1 Dock St\nHull";
+            CInvoiceData invoice = new CInvoiceData { InvoiceID = "INV7", DataAccess = data };
+            CPelviMexEmailTemplate mail = CPelviMexEmailTemplate.Template(invoice, "", "", new ContactDetail(), data,
+                new CPelviMexEmailTemplate("", "", "[SOURCE_COMPANY_NAME]", "[SOURCE_COMPANY_NAME] [COMPANY_ADDRESS]"), CPelviMexEmailTemplate.InvoiceTemplateFields(), "InvoiceEmailTemplate");
+            Assert.Equal("<html><body><p>Telra &amp; Sons &lt;Ltd&gt; 1 Dock St<br />Hull</p></body></html>", HtmlToXmlEmbedded.XmlToHtml(mail.GetHtmlBody()));
+            Assert.Equal("Telra & Sons <Ltd>", mail.GetSubject());
+            Assert.Equal("Telra & Sons <Ltd> 1 Dock St\nHull", mail.GetBody());
         }
 
         [Fact]

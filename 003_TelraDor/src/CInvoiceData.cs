@@ -8,7 +8,7 @@ namespace TelraDor
 {
 	/// <summary>
 	/// An invoice, quote, purchase order or recurring transaction, with its items and payments.
-	/// The customer is stored by its unique ID and found in the data's cached contacts.
+	/// The customer is stored by its unique ID.
 	/// </summary>
 	public sealed class CInvoiceData : StoredData
 	{
@@ -26,6 +26,7 @@ namespace TelraDor
 		public static readonly string RECURRING_FILE_NAME = "RecurringTransactions";
 
 		private string m_CustomerUniqueID = "";
+		private CCustomerData m_CustomerData;
 		private CDataAccess m_DataAccess;
 		private ArrayList m_Items = new ArrayList();
 		private ArrayList m_Payments = new ArrayList();
@@ -79,18 +80,22 @@ namespace TelraDor
 		}
 
 		/// <summary>
-		/// The contact of the data's cached list with the stored unique ID: a supplier for a
-		/// purchase order, else a customer.
+		/// The contact that was set; for an invoice read from its table, the contact of the data's
+		/// cached list with the stored unique ID: a supplier for a purchase order, else a customer.
 		/// </summary>
 		public CCustomerData CustomerData
 		{
 			get
 			{
-				if (m_DataAccess == null)
-					return null;
+				if (m_CustomerData != null || m_DataAccess == null)
+					return m_CustomerData;
 				return m_DataAccess.ContactsList(IsOrder ? CCustomerData.T_TYPE.Suppliers : CCustomerData.T_TYPE.Customers).ContactWithUniqueID(m_CustomerUniqueID);
 			}
-			set { m_CustomerUniqueID = value == null ? "" : value.UniqueID; }
+			set
+			{
+				m_CustomerData = value;
+				m_CustomerUniqueID = value == null ? "" : value.UniqueID;
+			}
 		}
 
 		public ArrayList Items
@@ -108,6 +113,7 @@ namespace TelraDor
 			UniqueID = DataGetterSetters.GetString("UniqueID", Row);
 			Kind = (T_KIND)DataGetterSetters.GetInt32("Kind", Row);
 			m_CustomerUniqueID = DataGetterSetters.GetString("CustomerUniqueID", Row);
+			m_CustomerData = null;
 			InvoiceID = DataGetterSetters.GetString("InvoiceID", Row);
 			Date = DataGetterSetters.GetDateTime("Date", Row);
 			DueDate = DataGetterSetters.GetDateTime("DueDate", Row);

@@ -2,6 +2,8 @@
 
 using System;
 using System.Data;
+using System.Net;
+using System.Security;
 using Localization;
 using PelviMexDatabaseUtilities;
 using PelviMexUtilities;
@@ -107,13 +109,15 @@ namespace TelraDor
 
 
         /// <summary>
-        /// Only the HTML body passes true. In that case line breaks inside a substituted value
-        /// become "&lt;br /&gt;" so that they show up in the rendered mail. The subject, CC, BCC
-        /// and plain body keep their raw newlines.
+        /// Only the HTML body passes true. That body is HTML kept as text inside XML (see
+        /// HtmlToXmlEmbedded.HtmlToXml), so the value is escaped as HTML text, line breaks inside
+        /// it become "&lt;br /&gt;" so that they show up in the rendered mail, and the result is
+        /// escaped again for the XML. The subject, CC, BCC and plain body keep their values as
+        /// they are.
         /// </summary>
         private string HtmlSafe(string Copy, bool FormatAsHtml)
         {
-            return FormatAsHtml ? ReplaceNotIn(Copy, "\n", "<br />") : Copy;
+            return FormatAsHtml ? SecurityElement.Escape(ReplaceNotIn(WebUtility.HtmlEncode(Copy), "\n", "<br />")) : Copy;
         }
 
         private string ReplaceStrings(string EmailText, CInvoiceData InvoiceData, string BalanceOutstanding,
