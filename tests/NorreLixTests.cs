@@ -112,6 +112,7 @@ namespace Tests
             FilterDate loadedFilter = Assert.IsType<FilterDate>(loaded.FilterCriterion);
             Assert.Equal(filter.Value, loadedFilter.Value);
             Assert.Equal(filter.Condition, loadedFilter.Condition);
+            Assert.Equal("is greater than or equal to " + filter.Value.ToShortDateString(), filter.ToDisplayableString());
         }
 
         [Fact]
@@ -185,6 +186,48 @@ namespace Tests
                 Assert.Equal(first.Count, second.Count);
                 Assert.Equal(first[0].GetPixel(first[0].Width / 4, 100), second[0].GetPixel(first[0].Width / 4, 100));
             }
+        }
+
+        // The first row of the page that holds the colour, or -1.
+        private static int FirstRowOf(Bitmap page, Color colour)
+        {
+            for (int y = 0; y < page.Height; y++)
+                for (int x = 0; x < page.Width; x++)
+                    if (page.GetPixel(x, y).ToArgb() == colour.ToArgb())
+                        return y;
+            return -1;
+        }
+
+        [Fact]
+        public void TheFirstPageShowsTheTitleAndTheFilterTableAsTheOptionsAsk()
+        {
+            ReportDefinition definition = Definition(false);
+            definition.Title = "Sales";
+            definition.Options.ReportTitleColour = Color.Red;
+            definition.Options.FilterTableShadingColor = Color.Yellow;
+            definition.Options.ColumnTitleLineColour = Color.Lime;
+            definition.Options.ColumnTitleLineThickness = 1;
+            List<InterfaceReportColumnData> rows = Enumerable.Range(0, 120).Select(i => (InterfaceReportColumnData)new Row("Ann", (decimal)i, i)).ToList();
+            Func<bool, bool, List<Bitmap>> pages = (title, filters) =>
+            {
+                definition.Options.ShowReportTitle = title;
+                definition.Options.ShowFilterTable = filters;
+                using (ReportPrinter printer = new ReportPrinter(new ReportGroups(definition, rows), new PrintDocument()))
+                    return Print(printer);
+            };
+
+            List<Bitmap> plain = pages(false, true);
+            Assert.Equal(-1, FirstRowOf(plain[0], Color.Red));
+            Assert.Equal(-1, FirstRowOf(plain[0], Color.Yellow));
+            definition.Columns.Columns[1].FilterCriterion = new FilterDecimal { Condition = FilterDecimal.T_DECIMAL_CONDITION.IS_GREATER_THAN, Value = 5m };
+            List<Bitmap> titled = pages(true, false);
+            Assert.Equal(-1, FirstRowOf(titled[0], Color.Yellow));
+            List<Bitmap> full = pages(true, true);
+            int title = FirstRowOf(full[0], Color.Red), table = FirstRowOf(full[0], Color.Yellow), columns = FirstRowOf(full[0], Color.Lime);
+            Assert.True(title >= 0 && title < table && table < columns, title + " " + table + " " + columns);
+            Assert.True(FirstRowOf(plain[0], Color.Lime) < FirstRowOf(titled[0], Color.Lime));
+            Assert.Equal(FirstRowOf(plain[1], Color.Lime), FirstRowOf(full[1], Color.Lime));
+            Assert.Equal(-1, FirstRowOf(full[1], Color.Red));
         }
     }
 }

@@ -6,7 +6,8 @@ namespace NorreLix
 {
     /// <summary>
     /// Prints the renderer's lines page by page inside the margins, with the column titles at
-    /// the top of each page and, when ShowFooter is set, the page number below.
+    /// the top of each page and, when ShowFooter is set, the page number below. The first page
+    /// starts with the report title and the filter table when the options ask for them.
     /// </summary>
     public sealed class DataPrinter
     {
@@ -19,6 +20,8 @@ namespace NorreLix
 
         internal enum T_LINE_STYLE
         {
+            REPORT_TITLE,
+            FILTER_TABLE,
             COLUMN_TITLE,
             GROUP_TITLE,
             DATA,
@@ -68,6 +71,8 @@ namespace NorreLix
             mOptions = Options;
             mRenderer = Renderer;
             mLines = Renderer.Lines();
+            SetStyle(T_LINE_STYLE.REPORT_TITLE, Options.ReportTitleFontSizeOverBase, FontStyle.Bold, Options.ReportTitleColour);
+            SetStyle(T_LINE_STYLE.FILTER_TABLE, Options.FilterTableFontSizeOverBase, FontStyle.Regular, Options.ColumnDataColour);
             SetStyle(T_LINE_STYLE.COLUMN_TITLE, Options.ColumnTitleFontSizeOverBase, FontStyle.Bold, Options.ColumnTitleColour);
             SetStyle(T_LINE_STYLE.GROUP_TITLE, Options.GroupTitleFontSizeOverBase, FontStyle.Bold, Options.GroupTitleColour);
             SetStyle(T_LINE_STYLE.DATA, Options.ColumnDataFontSizeOverBase, FontStyle.Regular, Options.ColumnDataColour);
@@ -93,7 +98,8 @@ namespace NorreLix
         public bool PrintPage(DeviceContext dc)
         {
             mPageNumber++;
-            float y = Draw(dc, new PrintLine(T_LINE_STYLE.COLUMN_TITLE, null, mRenderer.ColumnTitles()), dc.MarginBounds.Top);
+            float y = mPageNumber == 1 ? DrawHeading(dc, dc.MarginBounds.Top) : dc.MarginBounds.Top;
+            y = Draw(dc, new PrintLine(T_LINE_STYLE.COLUMN_TITLE, null, mRenderer.ColumnTitles()), y);
             bool Printed = false;
             while (mNextLine < mLines.Count)
             {
@@ -115,6 +121,38 @@ namespace NorreLix
                 }
             }
             return mNextLine < mLines.Count;
+        }
+
+        // The report title, then a table of the filtered columns' titles and filters, each as the
+        // options ask; gives the height below them.
+        private float DrawHeading(DeviceContext dc, float y)
+        {
+            if (mOptions.ShowReportTitle)
+                y = Draw(dc, new PrintLine(T_LINE_STYLE.REPORT_TITLE, mRenderer.Title, null), y);
+            List<string[]> Filters = mRenderer.FilterRows();
+            if (!mOptions.ShowFilterTable || Filters.Count == 0)
+                return y;
+            Font TheFont = mFonts[T_LINE_STYLE.FILTER_TABLE];
+            float h = TheFont.GetHeight(dc.g) + 2;
+            float Left = dc.MarginBounds.Left;
+            float Split = 0;
+            foreach (string[] Row in Filters)
+                Split = Math.Max(Split, dc.g.MeasureString(Row[0], TheFont).Width + 4);
+            using (Brush Shade = new SolidBrush(mOptions.FilterTableShadingColor))
+            using (Pen Border = new Pen(mOptions.FilterTableBorderColor))
+            using (Brush TheBrush = new SolidBrush(mColours[T_LINE_STYLE.FILTER_TABLE]))
+            {
+                foreach (string[] Row in Filters)
+                {
+                    dc.g.FillRectangle(Shade, Left, y, dc.MarginBounds.Width, h);
+                    dc.g.DrawRectangle(Border, Left, y, dc.MarginBounds.Width, h);
+                    dc.g.DrawLine(Border, Left + Split, y, Left + Split, y + h);
+                    dc.g.DrawString(Row[0], TheFont, TheBrush, Left + 2, y);
+                    dc.g.DrawString(Row[1], TheFont, TheBrush, Left + Split + 2, y);
+                    y += h;
+                }
+            }
+            return y + h;
         }
 
         private float Height(DeviceContext dc, PrintLine Line)

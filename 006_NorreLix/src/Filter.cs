@@ -152,7 +152,12 @@ namespace NorreLix
             FilterDecimal Phrase = new FilterDecimal();
             Phrase.Condition = Condition;
             string Text = Phrase.ToDisplayableString();
-            return Text.Substring(0, Text.LastIndexOf(' ')) + " " + Value;
+            return Text.Substring(0, Text.LastIndexOf(' ')) + " " + ValueToDisplay(Value);
+        }
+
+        protected virtual string ValueToDisplay(T TheValue)
+        {
+            return Convert.ToString(TheValue);
         }
 
         protected override void SaveData(CSimpleXmlElement Element)
@@ -206,6 +211,11 @@ namespace NorreLix
         protected override string ValueToString(DateTime TheValue)
         {
             return TheValue.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+        }
+
+        protected override string ValueToDisplay(DateTime TheValue)
+        {
+            return TheValue.ToShortDateString();
         }
 
         protected override bool ValueFromString(string Text, out DateTime TheValue)

@@ -4,13 +4,21 @@ using System.Collections.Generic;
 namespace NorreLix
 {
     /// <summary>
-    /// What a report shows: its columns, whether groups are collapsed, and its print options.
+    /// What a report shows: its title, its columns, whether groups are collapsed, and its print
+    /// options.
     /// </summary>
     public sealed class ReportDefinition
     {
+        private string mTitle = "";
         private ListColumns mColumns = new ListColumns();
         private PrintOptions mOptions = new PrintOptions();
         private bool mCollapseGroupIndicated;
+
+        public string Title
+        {
+            get { return mTitle; }
+            set { mTitle = value; }
+        }
 
         public ListColumns Columns
         {

@@ -33,6 +33,23 @@ namespace NorreLix
             return mColRenderers.Columns.ConvertAll(delegate (ColumnRenderers.ColumnRenderer C) { return C.Column.Title; }).ToArray();
         }
 
+        internal string Title
+        {
+            get { return mReport.Definition.Title; }
+        }
+
+        // The title and the filter of each visible column that has a filter.
+        internal List<string[]> FilterRows()
+        {
+            List<string[]> Rows = new List<string[]>();
+            foreach (ReportColumn Column in mReport.Definition.Columns.Columns)
+            {
+                if (Column.Visible && Column.FilterCriterion != null)
+                    Rows.Add(new string[] { Column.Title, Column.FilterCriterion.ToDisplayableString() });
+            }
+            return Rows;
+        }
+
         internal List<DataPrinter.PrintLine> Lines()
         {
             List<DataPrinter.PrintLine> Lines = new List<DataPrinter.PrintLine>();
