@@ -264,7 +264,7 @@ namespace C1.Win.C1Editor
                 }
                 before += length;
             }
-            return sb.ToString().Replace(" xmlns=\"" + Document.DocumentElement.NamespaceURI + "\"", "");
+            return markup ? sb.ToString().Replace(" xmlns=\"" + Document.DocumentElement.NamespaceURI + "\"", "") : sb.ToString();
         }
 
         public string Text
