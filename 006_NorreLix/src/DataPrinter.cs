@@ -104,7 +104,7 @@ namespace NorreLix
             while (mNextLine < mLines.Count)
             {
                 PrintLine Line = mLines[mNextLine];
-                if (Printed && y + Height(dc, Line) > dc.MarginBounds.Bottom)
+                if (Printed && y + Height(dc, Line.Style) > dc.MarginBounds.Bottom)
                     break;
                 y = Draw(dc, Line, y);
                 mNextLine++;
@@ -133,7 +133,7 @@ namespace NorreLix
             if (!mOptions.ShowFilterTable || Filters.Count == 0)
                 return y;
             Font TheFont = mFonts[T_LINE_STYLE.FILTER_TABLE];
-            float h = TheFont.GetHeight(dc.g) + 2;
+            float h = Height(dc, T_LINE_STYLE.FILTER_TABLE);
             float Left = dc.MarginBounds.Left;
             float Split = 0;
             foreach (string[] Row in Filters)
@@ -155,15 +155,15 @@ namespace NorreLix
             return y + h;
         }
 
-        private float Height(DeviceContext dc, PrintLine Line)
+        private float Height(DeviceContext dc, T_LINE_STYLE Style)
         {
-            return mFonts[Line.Style].GetHeight(dc.g) + 2;
+            return mFonts[Style].GetHeight(dc.g) + 2;
         }
 
         private float Draw(DeviceContext dc, PrintLine Line, float y)
         {
             Graphics g = dc.g;
-            float h = Height(dc, Line);
+            float h = Height(dc, Line.Style);
             float Left = dc.MarginBounds.Left;
             float Right = dc.MarginBounds.Right;
             if (Line.Shaded)
