@@ -92,6 +92,51 @@ namespace Tests
         }
 
         [Fact]
+        public void OffsetsAndSelectedTextCountTheLineBreaksOfText()
+        {
+            m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p>Dear Ann,</p><p>thanks for 3 apples.</p><p>Bob</p>");
+            string text = m_control.Text;
+            m_control.Select(text.IndexOf("apples"), 6);
+            Assert.Equal("apples", m_control.SelectedText);
+            Assert.Equal(text.IndexOf("apples"), m_control.SelectionStart);
+            m_control.Select(text.IndexOf("Bob"), 3);
+            m_control.SelectionFontBold = true;
+            Assert.EndsWith("<p><b>Bob</b></p>", Body);
+            m_control.Select(text.IndexOf("Ann"), text.IndexOf("thanks") + 6 - text.IndexOf("Ann"));
+            Assert.Equal("Ann," + Environment.NewLine + "thanks", m_control.SelectedText);
+
+            m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p>Dear Ann,<br />thanks for 3 apples.</p>");
+            Assert.Equal("Dear Ann," + Environment.NewLine + "thanks for 3 apples.", m_control.Text);
+        }
+
+        [Fact]
+        public void WhitespaceIsTextOnlyBetweenInlineContent()
+        {
+            string indented = "<body>\n  <div>\n    <p>one</p>\n    <p>two</p>\n  </div>\n  <table><tr><td>\n    <p>cell</p>\n  </td></tr></table>\n</body>";
+            m_control.Xml = TwoParagraphs.Replace("<body><p>one</p><p>two</p></body>", indented);
+            Assert.Equal(string.Join(Environment.NewLine, "one", "two", "cell"), m_control.Text);
+            m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<b>Dear</b> <i>Ann</i>");
+            Assert.Equal("Dear Ann", m_control.Text);
+        }
+
+        [Fact]
+        public void TypingAndSettingTextFillParagraphs()
+        {
+            m_control.Clear();
+            m_control.SelectedText = "Hello world";
+            m_control.SelectionAlignment = HtmlEditorLibrary.TextAlignment.Center;
+            Assert.Equal("<p style=\"text-align: center\">Hello world</p>", Body);
+
+            m_control.Text = "line1\r\nline2";
+            Assert.Equal("<p>line1</p><p>line2</p>", Body);
+            string text = m_control.Text;
+            m_control.Select(0, 5);
+            m_control.SelectionFontBold = true;
+            m_control.Undo();
+            Assert.Equal(text, m_control.Text);
+        }
+
+        [Fact]
         public void SourceModeKeepsTheSourceUntilItIsFixed()
         {
             Assert.Throws<System.Xml.XmlException>(() => m_control.Xml = "<p>one<p>two");

@@ -176,7 +176,10 @@ namespace C1.Win.C1Editor
                     return base.Text;
                 }
                 StringBuilder sb = new StringBuilder();
-                AppendText(Body, sb);
+                foreach (Piece piece in Pieces(null, 0))
+                {
+                    sb.Append(piece.Value);
+                }
                 return sb.ToString();
             }
             set
@@ -186,34 +189,22 @@ namespace C1.Win.C1Editor
                     base.Text = value;
                     return;
                 }
+                // One paragraph a line; the body keeps its attributes.
                 Change(delegate
                 {
                     XmlElement body = Body;
-                    body.RemoveAll();
-                    XmlElement p = CreateElement("p");
-                    p.AppendChild(m_document.CreateTextNode(value ?? ""));
-                    body.AppendChild(p);
+                    while (body.HasChildNodes)
+                    {
+                        body.RemoveChild(body.FirstChild);
+                    }
+                    foreach (string line in (value ?? "").Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None))
+                    {
+                        XmlElement p = CreateElement("p");
+                        p.AppendChild(m_document.CreateTextNode(line));
+                        body.AppendChild(p);
+                    }
                 });
                 SetSelection(0, 0);
-            }
-        }
-
-        // The text under a node, with a line break before each paragraph, heading or list item
-        // that follows other text.
-        private static void AppendText(XmlNode node, StringBuilder sb)
-        {
-            if (node is XmlText)
-            {
-                sb.Append(node.Value);
-                return;
-            }
-            if (C1TextRange.IsBlock(node.Name) && sb.Length > 0 && sb[sb.Length - 1] != '\n')
-            {
-                sb.Append(Environment.NewLine);
-            }
-            foreach (XmlNode child in node.ChildNodes)
-            {
-                AppendText(child, sb);
             }
         }
 
@@ -233,14 +224,14 @@ namespace C1.Win.C1Editor
             return doc;
         }
 
-        // Whitespace inside a paragraph or a formatted run is text, such as the space between two
-        // formatted words; whitespace between blocks is layout.
+        // Whitespace between two pieces of inline content is text, such as the space between two
+        // formatted words; whitespace beside a block, or at the start or end of its parent, is layout.
         private static void KeepSpacesAsText(XmlNode node)
         {
             for (XmlNode child = node.FirstChild; child != null; child = child.NextSibling)
             {
                 bool space = child.NodeType == XmlNodeType.Whitespace || child.NodeType == XmlNodeType.SignificantWhitespace;
-                if (space && (C1TextRange.IsBlock(node.Name) || C1TextRange.IsInlineFormat(node.Name) || node.Name == "a"))
+                if (space && IsInlineContent(child.PreviousSibling) && IsInlineContent(child.NextSibling))
                 {
                     XmlNode text = node.OwnerDocument.CreateTextNode(child.Value);
                     node.ReplaceChild(text, child);
@@ -248,6 +239,12 @@ namespace C1.Win.C1Editor
                 }
                 KeepSpacesAsText(child);
             }
+        }
+
+        // Text, an inline format element, a link or a br.
+        private static bool IsInlineContent(XmlNode node)
+        {
+            return node is XmlText || (node is XmlElement && (C1TextRange.IsInline(node.Name) || node.Name == "br"));
         }
 
         private void LoadDocument(XmlDocument doc)
@@ -279,9 +276,66 @@ namespace C1.Win.C1Editor
 
         #region Character offsets
 
-        internal List<XmlText> TextNodes()
+        // One piece of the text that Text shows: a text node's characters, or the line break that a
+        // br puts in, or a block that follows other text. Offsets count the characters of the pieces.
+        internal sealed class Piece
         {
-            return TextNodes(Body);
+            public XmlNode Node;
+            public int Start;
+            public string Value;
+
+            public int End
+            {
+                get { return Start + Value.Length; }
+            }
+        }
+
+        // The pieces of the body's text in document order, up to the point (stop, index) of an
+        // element, or all of them when stop is null.
+        internal List<Piece> Pieces(XmlNode stop, int index)
+        {
+            List<Piece> pieces = new List<Piece>();
+            AddPieces(Body, stop, index, pieces);
+            return pieces;
+        }
+
+        private static bool AddPieces(XmlNode node, XmlNode stop, int index, List<Piece> pieces)
+        {
+            if (node is XmlText)
+            {
+                AddPiece(pieces, node, node.Value);
+                return false;
+            }
+            if (!(node is XmlElement))
+            {
+                return false;
+            }
+            Piece last = pieces.FindLast(delegate (Piece p) { return p.Value.Length > 0; });
+            if (node.Name == "br" || (C1TextRange.IsBlock(node.Name) && last != null && last.Node is XmlText))
+            {
+                AddPiece(pieces, node, Environment.NewLine);
+            }
+            for (int i = 0; i < node.ChildNodes.Count; i++)
+            {
+                if (node == stop && i == index)
+                {
+                    return true;
+                }
+                if (AddPieces(node.ChildNodes[i], stop, index, pieces))
+                {
+                    return true;
+                }
+            }
+            return node == stop;
+        }
+
+        private static void AddPiece(List<Piece> pieces, XmlNode node, string value)
+        {
+            Piece piece = new Piece();
+            piece.Node = node;
+            piece.Start = pieces.Count == 0 ? 0 : pieces[pieces.Count - 1].End;
+            piece.Value = value;
+            pieces.Add(piece);
         }
 
         // The text nodes under a node in document order; XPath would join split text nodes.
@@ -299,76 +353,45 @@ namespace C1.Win.C1Editor
             return list;
         }
 
-        // The number of body characters before the point (node, offset).
+        // The number of characters of Text before the point (node, offset).
         internal int OffsetOf(XmlNode node, int offset)
         {
-            int count = 0;
-            Walk(Body, node, offset, ref count);
-            return count;
+            List<Piece> pieces = Pieces(node is XmlText ? null : node, offset);
+            Piece text = pieces.Find(delegate (Piece p) { return p.Node == node && node is XmlText; });
+            if (text != null)
+            {
+                return text.Start + offset;
+            }
+            return pieces.Count == 0 ? 0 : pieces[pieces.Count - 1].End;
         }
 
-        private static bool Walk(XmlNode current, XmlNode target, int offset, ref int count)
-        {
-            if (current == target)
-            {
-                if (current is XmlText)
-                {
-                    count += offset;
-                }
-                else
-                {
-                    for (int i = 0; i < offset && i < current.ChildNodes.Count; i++)
-                    {
-                        count += TextLength(current.ChildNodes[i]);
-                    }
-                }
-                return true;
-            }
-            if (current is XmlText)
-            {
-                count += current.Value.Length;
-                return false;
-            }
-            foreach (XmlNode child in current.ChildNodes)
-            {
-                if (Walk(child, target, offset, ref count))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        private static int TextLength(XmlNode node)
-        {
-            if (node is XmlText)
-            {
-                return node.Value.Length;
-            }
-            int length = 0;
-            foreach (XmlNode child in node.ChildNodes)
-            {
-                length += TextLength(child);
-            }
-            return length;
-        }
-
-        // The point at a character offset; at the border of two text nodes a start point takes the
-        // next one and an end point the previous one.
+        // The point at a character offset. At the border of two text nodes, or on a line break, a
+        // start point takes the next text and an end point the previous one. With no text, the
+        // point is in the first block.
         internal void PointAt(int offset, bool isStart, C1TextPointer pointer)
         {
-            List<XmlText> texts = TextNodes();
-            int before = 0;
+            List<Piece> texts = Pieces(null, 0).FindAll(delegate (Piece p) { return p.Node is XmlText; });
             for (int i = 0; i < texts.Count; i++)
             {
-                int length = texts[i].Value.Length;
-                bool inside = isStart ? offset < before + length : offset <= before + length;
+                Piece text = texts[i];
+                bool inside = isStart ? offset < text.End : offset <= text.End;
                 if (inside || i == texts.Count - 1)
                 {
-                    pointer.Set(texts[i], Math.Max(0, Math.Min(length, offset - before)));
+                    if (!isStart && offset < text.Start && i > 0)
+                    {
+                        text = texts[i - 1];
+                    }
+                    pointer.Set(text.Node, Math.Max(0, Math.Min(text.Value.Length, offset - text.Start)));
                     return;
                 }
-                before += length;
+            }
+            foreach (XmlNode element in Body.GetElementsByTagName("*"))
+            {
+                if (C1TextRange.IsBlock(element.Name))
+                {
+                    pointer.Set(element, 0);
+                    return;
+                }
             }
             pointer.Set(Body, 0);
         }

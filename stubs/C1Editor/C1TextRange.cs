@@ -182,15 +182,13 @@ namespace C1.Win.C1Editor
         private List<XmlText> TouchedTextNodes()
         {
             List<XmlText> list = new List<XmlText>();
-            int start = StartOffset, end = EndOffset, before = 0;
-            foreach (XmlText text in m_editor.TextNodes())
+            int start = StartOffset, end = EndOffset;
+            foreach (C1Editor.Piece piece in m_editor.Pieces(null, 0))
             {
-                int length = text.Value.Length;
-                if (before < end && before + length > start)
+                if (piece.Node is XmlText && piece.Start < end && piece.End > start)
                 {
-                    list.Add(text);
+                    list.Add((XmlText)piece.Node);
                 }
-                before += length;
             }
             if (list.Count == 0 && Start.Node is XmlText)
             {
@@ -223,15 +221,12 @@ namespace C1.Win.C1Editor
                 }
                 Start.Set(second, 0);
             }
-            int before = 0;
-            foreach (XmlText text in m_editor.TextNodes())
+            foreach (C1Editor.Piece piece in m_editor.Pieces(null, 0))
             {
-                int length = text.Value.Length;
-                if (length > 0 && before >= start && before + length <= end)
+                if (piece.Node is XmlText && piece.Value.Length > 0 && piece.Start >= start && piece.End <= end)
                 {
-                    list.Add(text);
+                    list.Add((XmlText)piece.Node);
                 }
-                before += length;
             }
             if (list.Count > 0)
             {
@@ -242,19 +237,22 @@ namespace C1.Win.C1Editor
         }
 
         // The range's text, or its markup: each piece of text inside copies of its inline elements
-        // up to the paragraph.
+        // and links up to the paragraph, and a br for each line break.
         private string Collect(bool markup)
         {
             StringBuilder sb = new StringBuilder();
-            int start = StartOffset, end = EndOffset, before = 0;
-            foreach (XmlText text in m_editor.TextNodes())
+            int start = StartOffset, end = EndOffset;
+            foreach (C1Editor.Piece text in m_editor.Pieces(null, 0))
             {
-                int length = text.Value.Length;
-                int from = Math.Max(start, before), to = Math.Min(end, before + length);
+                int from = Math.Max(start, text.Start), to = Math.Min(end, text.End);
                 if (to > from)
                 {
-                    XmlNode piece = Document.CreateTextNode(text.Value.Substring(from - before, to - from));
-                    for (XmlNode parent = text.ParentNode; markup && IsInlineFormat(parent.Name); parent = parent.ParentNode)
+                    XmlNode piece = Document.CreateTextNode(text.Value.Substring(from - text.Start, to - from));
+                    if (markup && !(text.Node is XmlText))
+                    {
+                        piece = m_editor.CreateElement("br");
+                    }
+                    for (XmlNode parent = text.Node.ParentNode; markup && text.Node is XmlText && IsInline(parent.Name); parent = parent.ParentNode)
                     {
                         XmlNode copy = parent.CloneNode(false);
                         copy.AppendChild(piece);
@@ -262,7 +260,6 @@ namespace C1.Win.C1Editor
                     }
                     sb.Append(markup ? piece.OuterXml : piece.Value);
                 }
-                before += length;
             }
             return markup ? sb.ToString().Replace(" xmlns=\"" + Document.DocumentElement.NamespaceURI + "\"", "") : sb.ToString();
         }
@@ -394,6 +391,12 @@ namespace C1.Win.C1Editor
         internal static bool IsInlineFormat(string name)
         {
             return Array.IndexOf(INLINE_FORMATS, name) >= 0;
+        }
+
+        // An inline format element or a link.
+        internal static bool IsInline(string name)
+        {
+            return IsInlineFormat(name) || name == "a";
         }
 
         private static bool IsList(string tag)
