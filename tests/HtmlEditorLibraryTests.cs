@@ -151,6 +151,34 @@ namespace Tests
         }
 
         [Fact]
+        public void SourceEditsAndFilesLoadAsWritten()
+        {
+            m_control.Xml = TwoParagraphs.Replace("one", "old");
+            m_control.Mode = EditorMode.Source;
+            m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p>new text</p>");
+            m_control.Mode = EditorMode.Design;
+            Assert.Equal("<p>new text</p>", Body);
+            m_control.Mode = EditorMode.Source;
+            m_control.Xml = "<p>one<p>two";
+            string saved = Path.Combine(m_folder, "saved.htm");
+            m_control.Save(saved);
+            Assert.Contains("<body><p>one</p><p>two</p></body>", File.ReadAllText(saved));
+
+            m_control.Xml = "<html><head><title>T</title><style>p { color: red }</style></head><body style=\"margin: 4px\"><p>x<p>y</body></html>";
+            m_control.FixSource();
+            Assert.Contains("<style>p { color: red }</style></head><body style=\"margin: 4px\"><p>x</p>", m_control.Xml);
+
+            string latin = Path.Combine(m_folder, "latin.htm");
+            File.WriteAllText(latin, "<?xml version=\"1.0\" encoding=\"iso-8859-1\"?>" + TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p>Caf\u00E9</p>"), System.Text.Encoding.GetEncoding("iso-8859-1"));
+            Assert.True(m_control.Load(latin));
+            Assert.Equal("Caf\u00E9", m_control.Text);
+            string xhtml = Path.Combine(m_folder, "xhtml.htm");
+            File.WriteAllText(xhtml, "<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0 Transitional//EN\" \"http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd\">" + TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p>a&nbsp;b</p>"));
+            Assert.True(m_control.Load(xhtml));
+            Assert.Equal("a\u00A0b", m_control.Text);
+        }
+
+        [Fact]
         public void UndoAndRedoStepsAndTransactions()
         {
             m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p>hello</p>");
@@ -205,7 +233,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PasteKeepsTheCopiedFormattingAndAnEmptyClipboardChangesNothing()
+        public void PasteKeepsTheCopiedFormattingLinksAndBreaksAndAnEmptyClipboardChangesNothing()
         {
             m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p>one <b>two</b></p>");
             m_control.Select(4, 3);
@@ -217,11 +245,66 @@ namespace Tests
             m_control.Paste(true);
             Assert.Equal("<p><b>two</b>two <b>two</b></p>", Body);
 
+            m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p>see <a href=\"http://example.com/\">our site</a><br />now</p>");
+            m_control.Select(4, 12);
+            m_control.Copy();
+            m_control.Select(0, 0);
+            m_control.Paste(false);
+            Assert.StartsWith("<p><a href=\"http://example.com/\">our site</a><br />now", Body);
+
             Clipboard.Clear();
             m_control.Select(3, 3);
             m_control.Paste(true);
             m_control.Paste(false);
-            Assert.Equal("twotwo two", m_control.Text);
+            Assert.Equal(string.Join(Environment.NewLine, "our site", "nowsee our site", "now"), m_control.Text);
+        }
+
+        [Fact]
+        public void CopyWithNothingSelectedKeepsTheClipboardAndPastedHtmlIsRepaired()
+        {
+            TextSelected("hello world", 0, 5);
+            m_control.Copy();
+            m_control.Select(6, 0);
+            m_control.Cut();
+            m_control.Copy();
+            m_control.Select(6, 5);
+            m_control.Paste(true);
+            Assert.Equal("hello hello", m_control.Text);
+
+            Clipboard.SetData(DataFormats.Html, "<b>bold</b><br>next");
+            TextSelected("x", 0, 1);
+            m_control.Paste(false);
+            Assert.Equal("<p><b>bold</b><br />next</p>", Body);
+        }
+
+        [Fact]
+        public void StylesTagsListsAndIndentsWorkWhereTheCallerAsked()
+        {
+            TextSelected("one two", 0, 7);
+            m_control.SelectionParagraphColor = Color.Yellow;
+            m_control.Select(4, 3);
+            m_control.SelectionBackColor = Color.Empty;
+            Assert.Equal(Color.Yellow.ToArgb(), m_control.SelectionParagraphColor.ToArgb());
+
+            m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<p><strong>Total</strong> <em>due</em></p>");
+            m_control.Select(0, 5);
+            Assert.True(m_control.SelectionFontBold);
+            m_control.SelectionFontBold = false;
+            m_control.Select(6, 3);
+            Assert.True(m_control.SelectionFontItalic);
+            m_control.SelectionFontItalic = false;
+            Assert.Equal("<p>Total due</p>", Body);
+
+            m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<table><tr><td>A1</td><td>B1</td></tr></table>");
+            m_control.Select(0, 1);
+            m_control.SelectionNumbering = ListNumbering.Bullets;
+            m_control.Select(m_control.Text.IndexOf("B1"), 1);
+            m_control.IncreaseIndent();
+            Assert.Equal("<table><tr><td><ul><li>A1</li></ul></td><td><blockquote><p>B1</p></blockquote></td></tr></table>", Body);
+            m_control.Xml = TwoParagraphs.Replace("<p>one</p><p>two</p>", "<ul><li><p>milk</p></li><li><p>eggs</p></li></ul>");
+            m_control.Select(0, 6);
+            m_control.SelectionNumbering = ListNumbering.Arabic;
+            Assert.Equal("<ol><li>milk</li><li>eggs</li></ol>", Body);
         }
 
         [Fact]
@@ -338,7 +421,10 @@ namespace Tests
         {
             TextSelected("abc", 0, 2);
             m_control.InsertPageBreak();
-            Assert.Equal("<p>ab<div style=\"page-break-before: always\" />c</p>", Body);
+            Assert.Equal("<p>ab</p><div style=\"page-break-before: always\" /><p>c</p>", Body);
+            TextSelected("abc", 3, 0);
+            m_control.InsertPageBreak();
+            Assert.Equal("<p>abc</p><div style=\"page-break-before: always\" />", Body);
             Assert.False(m_control.InsertTableRowEnabled);
             Assert.True(m_control.InsertTableEnabled);
             Assert.True(m_control.InsertPictureEnabled && m_control.InsertHyperlinkEnabled);
@@ -379,6 +465,10 @@ namespace Tests
             Assert.False(m_control.SelectionSuperscript);
             strip.Items[2].PerformClick();
             Assert.Equal("<p>x2</p>", Body);
+            m_control.Select(2, 0);
+            strip.Items[0].PerformClick();
+            strip.Items[0].PerformClick();
+            Assert.Equal("x2\u263A\u263A", m_control.Text);
         }
     }
 }

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -54,16 +55,16 @@ namespace C1.Win.C1Editor
 
         public string XmlExtensions { get; set; }
 
-        // Leaving Source mode drops a source that FixSource has not loaded.
+        // Leaving Source mode loads the source that was set.
         public EditorMode Mode
         {
             get { return m_mode; }
             set
             {
                 m_mode = value;
-                if (value != EditorMode.Source)
+                if (value != EditorMode.Source && m_source != null)
                 {
-                    m_source = null;
+                    LoadDocument(SourceDocument());
                 }
             }
         }
@@ -100,10 +101,13 @@ namespace C1.Win.C1Editor
             return true;
         }
 
-        // Loads a file; I/O and parse errors are thrown to the caller.
+        // Loads a file in the encoding that it declares; I/O and parse errors are thrown to the caller.
         public bool LoadXml(string fileName)
         {
-            LoadDocument(Parse(File.ReadAllText(fileName)));
+            using (FileStream stream = File.OpenRead(fileName))
+            {
+                LoadDocument(Parse(XmlReader.Create(stream, ReaderSettings())));
+            }
             return true;
         }
 
@@ -113,7 +117,7 @@ namespace C1.Win.C1Editor
             settings.Encoding = new UTF8Encoding(false);
             using (XmlWriter writer = XmlWriter.Create(fileName, settings))
             {
-                m_document.Save(writer);
+                (m_source == null ? m_document : SourceDocument()).Save(writer);
             }
             return true;
         }
@@ -146,25 +150,78 @@ namespace C1.Win.C1Editor
             }
         }
 
-        // HtmlAgilityPack repairs the source; its title and body are loaded as XHTML.
         public void FixSource()
+        {
+            LoadDocument(Repair(Xml));
+        }
+
+        // The source that was set, repaired when it is not valid.
+        private XmlDocument SourceDocument()
+        {
+            return ValidateSource() ? Parse(m_source) : Repair(m_source);
+        }
+
+        // HtmlAgilityPack repairs the source; its head and body, with the attributes of html and
+        // body, are loaded as XHTML.
+        internal static XmlDocument Repair(string source)
         {
             HtmlAgilityPack.HtmlDocument html = new HtmlAgilityPack.HtmlDocument();
             html.OptionOutputAsXml = true;
-            html.LoadHtml(Xml);
+            html.LoadHtml(source ?? "");
+            List<string> scripts = new List<string>();
+            foreach (HtmlAgilityPack.HtmlNode node in html.DocumentNode.Descendants())
+            {
+                if (node.Name == "style" || node.Name == "script")
+                {
+                    scripts.Add(node.InnerText);
+                }
+            }
             // The XML output escapes each text's '&', so the text holds its characters, not entities.
             foreach (HtmlAgilityPack.HtmlTextNode text in html.DocumentNode.Descendants("#text"))
             {
                 text.Text = HtmlAgilityPack.HtmlEntity.DeEntitize(text.Text);
             }
+            HtmlAgilityPack.HtmlNode root = html.DocumentNode.SelectSingleNode("//html");
+            HtmlAgilityPack.HtmlNode head = html.DocumentNode.SelectSingleNode("//head");
             HtmlAgilityPack.HtmlNode title = html.DocumentNode.SelectSingleNode("//title");
-            HtmlAgilityPack.HtmlNode body = html.DocumentNode.SelectSingleNode("//body") ?? html.DocumentNode;
+            HtmlAgilityPack.HtmlNode body = html.DocumentNode.SelectSingleNode("//body");
+            string titleText = title == null ? "" : title.WriteContentTo();
             if (title != null)
             {
                 title.Remove();
             }
-            string xml = EMPTY_DOCUMENT.Replace("<title>", "<title>" + (title == null ? "" : title.WriteContentTo()));
-            LoadDocument(Parse(xml.Replace("<body>", "<body>" + body.WriteContentTo())));
+            string headRest = head == null ? "" : head.WriteContentTo();
+            if (head != null)
+            {
+                head.Remove();
+            }
+            string xml = EMPTY_DOCUMENT.Replace("<title>", "<title>" + titleText).Replace("</head>", headRest + "</head>");
+            XmlDocument doc = Parse(xml.Replace("<body>", "<body>" + (body ?? root ?? html.DocumentNode).WriteContentTo()));
+            // HtmlAgilityPack writes a style's or script's text in a commented CDATA section; the
+            // text goes back as it was.
+            XmlNodeList written = doc.SelectNodes("//*[local-name()='style' or local-name()='script']");
+            for (int i = 0; i < written.Count && i < scripts.Count; i++)
+            {
+                written[i].InnerText = scripts[i];
+            }
+            CopyAttributes(root, doc.DocumentElement);
+            CopyAttributes(body, BodyOf(doc));
+            return doc;
+        }
+
+        private static void CopyAttributes(HtmlAgilityPack.HtmlNode from, XmlElement to)
+        {
+            if (from == null)
+            {
+                return;
+            }
+            foreach (HtmlAgilityPack.HtmlAttribute attribute in from.Attributes)
+            {
+                if (attribute.Name != "xmlns")
+                {
+                    to.SetAttribute(attribute.Name, attribute.DeEntitizeValue);
+                }
+            }
         }
 
         public override string Text
@@ -210,18 +267,55 @@ namespace C1.Win.C1Editor
 
         internal static XmlDocument Parse(string xml)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-            settings.DtdProcessing = DtdProcessing.Ignore;
-            settings.XmlResolver = null;
+            return Parse(XmlReader.Create(new StringReader(xml ?? ""), ReaderSettings()));
+        }
+
+        private static XmlDocument Parse(XmlReader reader)
+        {
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.PreserveWhitespace = true;
-            using (XmlReader reader = XmlReader.Create(new StringReader(xml ?? ""), settings))
+            using (reader)
             {
                 doc.Load(reader);
             }
             KeepSpacesAsText(doc.DocumentElement);
             return doc;
+        }
+
+        // A DOCTYPE is read through the HTML entity declarations.
+        private static XmlReaderSettings ReaderSettings()
+        {
+            XmlReaderSettings settings = new XmlReaderSettings();
+            settings.DtdProcessing = DtdProcessing.Parse;
+            settings.XmlResolver = new HtmlEntityResolver();
+            return settings;
+        }
+
+        // Serves every DTD that a document names as declarations of the HTML entities that
+        // HtmlAgilityPack knows, so that the entities of the XHTML DTDs (&nbsp;, &eacute;, ...)
+        // load as their characters. Nothing is fetched.
+        private sealed class HtmlEntityResolver : XmlResolver
+        {
+            private static readonly string[] XML_ENTITIES = { "amp", "lt", "gt", "quot", "apos" };
+
+            public override ICredentials Credentials
+            {
+                set { }
+            }
+
+            public override object GetEntity(Uri absoluteUri, string role, Type ofObjectToReturn)
+            {
+                StringBuilder sb = new StringBuilder();
+                foreach (KeyValuePair<string, int> entity in HtmlAgilityPack.HtmlEntity.EntityValue)
+                {
+                    if (Array.IndexOf(XML_ENTITIES, entity.Key) < 0)
+                    {
+                        sb.AppendFormat("<!ENTITY {0} \"&#{1};\">\n", entity.Key, entity.Value);
+                    }
+                }
+                return new MemoryStream(Encoding.UTF8.GetBytes(sb.ToString()));
+            }
         }
 
         // Whitespace between two pieces of inline content is text, such as the space between two
@@ -260,11 +354,13 @@ namespace C1.Win.C1Editor
 
         internal XmlElement Body
         {
-            get
-            {
-                XmlNodeList bodies = m_document.GetElementsByTagName("body", m_document.DocumentElement.NamespaceURI);
-                return bodies.Count > 0 ? (XmlElement)bodies[0] : m_document.DocumentElement;
-            }
+            get { return BodyOf(m_document); }
+        }
+
+        internal static XmlElement BodyOf(XmlDocument document)
+        {
+            XmlNodeList bodies = document.GetElementsByTagName("body", document.DocumentElement.NamespaceURI);
+            return bodies.Count > 0 ? (XmlElement)bodies[0] : document.DocumentElement;
         }
 
         internal XmlElement CreateElement(string name)
@@ -547,8 +643,13 @@ namespace C1.Win.C1Editor
             get { return Mode == EditorMode.Design && Clipboard.ContainsText(); }
         }
 
+        // With nothing selected, Copy and Cut change nothing.
         public void Copy()
         {
+            if (!CanCopy)
+            {
+                return;
+            }
             DataObject data = new DataObject();
             data.SetData(DataFormats.Html, m_selection.XmlText);
             data.SetData(DataFormats.UnicodeText, m_selection.Text);
@@ -557,6 +658,10 @@ namespace C1.Win.C1Editor
 
         public void Cut()
         {
+            if (!CanCut)
+            {
+                return;
+            }
             Copy();
             m_selection.Text = "";
         }

@@ -95,6 +95,9 @@ namespace C1.Win.C1Editor
     {
         private static readonly string[] BLOCKS = { "p", "h1", "h2", "h3", "h4", "h5", "h6", "li", "div", "pre", "td", "th", "address", "dd", "dt" };
         private static readonly string[] INLINE_FORMATS = { "b", "i", "u", "strong", "em", "span", "font", "big", "small", "sup", "sub" };
+        private static readonly Dictionary<string, string> SAME_TAGS = new Dictionary<string, string> { { "b", "strong" }, { "i", "em" } };
+        // The style properties that apply to paragraphs alone.
+        private static readonly string[] PARAGRAPH_STYLES = { "text-align", "line-height" };
 
         private readonly C1Editor m_editor;
 
@@ -279,7 +282,8 @@ namespace C1.Win.C1Editor
             }
         }
 
-        // Setting replaces the range with an XHTML fragment; the range ends after it.
+        // Setting replaces the range with an XHTML fragment, repaired as FixSource repairs a source
+        // when it is not XHTML; the range ends after it.
         public string XmlText
         {
             get { return Collect(true); }
@@ -287,13 +291,28 @@ namespace C1.Win.C1Editor
             {
                 m_editor.Change(delegate
                 {
-                    XmlDocument fragment = C1Editor.Parse("<div xmlns=\"" + Document.DocumentElement.NamespaceURI + "\">" + value + "</div>");
+                    XmlElement fragment;
+                    try
+                    {
+                        fragment = C1Editor.Parse("<div xmlns=\"" + Document.DocumentElement.NamespaceURI + "\">" + value + "</div>").DocumentElement;
+                    }
+                    catch (XmlException)
+                    {
+                        fragment = C1Editor.BodyOf(C1Editor.Repair(value));
+                    }
                     List<XmlNode> nodes = new List<XmlNode>();
-                    foreach (XmlNode node in fragment.DocumentElement.ChildNodes)
+                    foreach (XmlNode node in fragment.ChildNodes)
                     {
                         nodes.Add(Document.ImportNode(node, true));
                     }
                     Replace(nodes);
+                    foreach (XmlNode node in nodes)
+                    {
+                        if (IsBlock(node.Name))
+                        {
+                            SplitAround(node);
+                        }
+                    }
                     if (nodes.Count > 0)
                     {
                         XmlNode last = nodes[nodes.Count - 1];
@@ -302,6 +321,30 @@ namespace C1.Win.C1Editor
                         End.Set(last.ParentNode, index);
                     }
                 });
+            }
+        }
+
+        // A block inside a paragraph splits the paragraph, and the inline elements around the
+        // block, there; a part left empty goes.
+        private static void SplitAround(XmlNode block)
+        {
+            XmlNode parent;
+            while ((parent = block.ParentNode).Name == "p" || IsInline(parent.Name))
+            {
+                XmlNode after = parent.CloneNode(false);
+                while (block.NextSibling != null)
+                {
+                    after.AppendChild(block.NextSibling);
+                }
+                parent.ParentNode.InsertAfter(after, parent);
+                parent.ParentNode.InsertAfter(block, parent);
+                foreach (XmlNode part in new XmlNode[] { parent, after })
+                {
+                    if (!part.HasChildNodes)
+                    {
+                        part.ParentNode.RemoveChild(part);
+                    }
+                }
             }
         }
 
@@ -370,6 +413,13 @@ namespace C1.Win.C1Editor
         #endregion
 
         #region Tags and styles
+
+        // strong counts as b and em as i.
+        private static XmlElement TagAncestor(XmlNode node, string tag)
+        {
+            string same;
+            return Ancestor(node, tag) ?? (SAME_TAGS.TryGetValue(tag, out same) ? Ancestor(node, same) : null);
+        }
 
         internal static XmlElement Ancestor(XmlNode node, string name)
         {
@@ -441,7 +491,7 @@ namespace C1.Win.C1Editor
                 return Ancestor(Start.Node, tag) != null;
             }
             List<XmlText> texts = TouchedTextNodes();
-            return texts.Count > 0 && texts.TrueForAll(delegate (XmlText t) { return Ancestor(t, tag) != null; });
+            return texts.Count > 0 && texts.TrueForAll(delegate (XmlText t) { return TagAncestor(t, tag) != null; });
         }
 
         public void ApplyTag(string tag)
@@ -455,7 +505,7 @@ namespace C1.Win.C1Editor
                 }
                 foreach (XmlText text in SelectedTextNodes())
                 {
-                    if (Ancestor(text, tag) == null)
+                    if (TagAncestor(text, tag) == null)
                     {
                         Wrap(text, tag);
                     }
@@ -476,7 +526,7 @@ namespace C1.Win.C1Editor
                 foreach (XmlText text in selected)
                 {
                     XmlElement element;
-                    while ((element = Ancestor(text, tag)) != null)
+                    while ((element = TagAncestor(text, tag)) != null)
                     {
                         KeepOutside(element, selected);
                         Unwrap(element);
@@ -531,6 +581,15 @@ namespace C1.Win.C1Editor
                     paragraph.AppendChild(item.FirstChild);
                 }
                 list.ParentNode.InsertAfter(paragraph, list);
+                // An item that holds paragraphs gives them back as they are.
+                foreach (XmlNode child in paragraph.ChildNodes)
+                {
+                    if (IsBlock(child.Name))
+                    {
+                        Unwrap(paragraph);
+                        break;
+                    }
+                }
                 list.RemoveChild(item);
                 if (!list.HasChildNodes)
                 {
@@ -555,7 +614,26 @@ namespace C1.Win.C1Editor
                 {
                     block = block.ParentNode;
                 }
-                if (block != null && block.Name != "body" && !blocks.Contains(block))
+                if (block == null || block.Name == "body")
+                {
+                    continue;
+                }
+                // A paragraph in a list item counts as the item. A table cell's content gets a
+                // paragraph of its own, so that lists and indents go around it inside the cell.
+                if (block.Name == "p" && block.ParentNode.Name == "li")
+                {
+                    block = block.ParentNode;
+                }
+                else if (block.Name == "td" || block.Name == "th")
+                {
+                    XmlElement paragraph = m_editor.CreateElement("p");
+                    while (block.HasChildNodes)
+                    {
+                        paragraph.AppendChild(block.FirstChild);
+                    }
+                    block = block.AppendChild(paragraph);
+                }
+                if (!blocks.Contains(block))
                 {
                     blocks.Add(block);
                 }
@@ -659,7 +737,8 @@ namespace C1.Win.C1Editor
             });
         }
 
-        // Removes the property (any value) from the elements around the range's text.
+        // Removes the property (any value) from the inline elements around the range's text; a
+        // paragraph keeps its own style, but for the properties of paragraphs alone.
         public void RemoveStyle(string property, string value)
         {
             m_editor.Change(delegate
@@ -676,9 +755,10 @@ namespace C1.Win.C1Editor
                     {
                         XmlNode parent = node.ParentNode;
                         Dictionary<string, string> style = ReadStyle(node);
-                        if (style.Remove(property))
+                        bool inline = IsInline(node.Name);
+                        if ((inline || Array.IndexOf(PARAGRAPH_STYLES, property) >= 0) && style.Remove(property))
                         {
-                            if (IsInlineFormat(node.Name))
+                            if (inline)
                             {
                                 KeepOutside(node, texts);
                             }

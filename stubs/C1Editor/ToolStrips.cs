@@ -43,6 +43,7 @@ namespace C1.Win.C1Editor.ToolStrips
                     break;
                 case CommandButton.Smilies:
                     editor.Selection.Text = "\u263A";
+                    editor.Selection.Start.MoveTo(editor.Selection.End);
                     break;
             }
         }
