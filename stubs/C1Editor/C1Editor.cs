@@ -158,7 +158,14 @@ namespace C1.Win.C1Editor
         // The source that was set, repaired when it is not valid.
         private XmlDocument SourceDocument()
         {
-            return ValidateSource() ? Parse(m_source) : Repair(m_source);
+            try
+            {
+                return Parse(m_source);
+            }
+            catch (XmlException)
+            {
+                return Repair(m_source);
+            }
         }
 
         // HtmlAgilityPack repairs the source; its head and body, with the attributes of html and
