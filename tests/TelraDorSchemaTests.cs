@@ -97,6 +97,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AMissingSourceTableFailsTheUpgradeAndReleasesTheFile()
+        {
+            using (CDataAccess data = new CDataAccess(DbPath))
+            {
+                Query("DROP TABLE \"S46429\"");
+                Query("DROP TABLE \"S46462\"");
+                MethodInfo validate = typeof(CDataAccess).GetMethod("ValidatePelviMexBioMetricDb", BindingFlags.NonPublic | BindingFlags.Static);
+                object[] arguments = { data, false };
+                Assert.False((bool)validate.Invoke(null, arguments));
+                Assert.True(data.ConnectionIsOpen);
+            }
+            Open();
+            Assert.Equal(Columns("S46429"), Columns("S46462"));
+        }
+
+        [Fact]
         public void LaterOpeningsRunNoFollowUpAndTheThirdChangesNothing()
         {
             Open();

@@ -354,6 +354,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ImagesWhoseNamesCollideAreUnpackedEachToItsOwnFile()
+        {
+            string first = Picture("Pic.png", 20, 10);
+            Directory.CreateDirectory(Path.Combine(m_folder, "b"));
+            string second = Picture(Path.Combine("b", "pic.png"), 8, 4);
+            CSimpleXmlElement xml = HtmlToXmlEmbedded.HtmlToXml("<img src=\"" + first + "\"><img src=\"" + second + "\">");
+            Assert.Equal(new[] { "pic.png", "1_pic.png" }, xml.GetSimpleXmlElements("Files/File").Select(f => f.Value));
+
+            string output = Path.Combine(m_folder, "out");
+            Directory.CreateDirectory(output);
+            string html = HtmlToXmlEmbedded.XmlToHtml(output, CSimpleXmlElement.LoadXml(xml.TheXml));
+            Assert.Equal("<img src=\"" + Path.Combine(output, "pic.png") + "\" ><img src=\"" + Path.Combine(output, "1_pic.png") + "\" >", html);
+            using (Image image = Image.FromFile(Path.Combine(output, "1_pic.png")))
+                Assert.Equal(new Size(8, 4), image.Size);
+        }
+
+        [Fact]
         public void FileNamePrefixesKeepOneEntryAKind()
         {
             FileNamePrefixData first = new FileNamePrefixData { FileKind = FileNamePrefixData.T_FILE_KIND.INVOICE };

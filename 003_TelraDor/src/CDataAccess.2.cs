@@ -1663,49 +1663,56 @@ namespace TelraDor
             }
             else
             {
-                // An existing 46495 gets the five numeric columns. 10, 953, 43894 and 7048 are
-                // only in the create list.
-                bool bTableUpdated = false;
-                IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46495));
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(7232)))
+                try
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(7232), VistaDBType.Int);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(7232), true, false, false, false, null, null);
+                    // An existing 46495 gets the five numeric columns. 10, 953, 43894 and 7048 are
+                    // only in the create list.
+                    bool bTableUpdated = false;
+                    IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46495));
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(7232)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(7232), VistaDBType.Int);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(7232), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(7249)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(7249), VistaDBType.Int);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(7249), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(7286)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(7286), VistaDBType.Int);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(7286), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(7268)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(7268), VistaDBType.Decimal);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(7268), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(7273)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(7273), VistaDBType.Decimal);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(7273), true, false, false, false, null, null);
+                    }
+
+                    if (bTableUpdated)
+                    {
+                        _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(46495), _TableSchema);
+                    }
                 }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(7249)))
+                catch (Exception)
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(7249), VistaDBType.Int);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(7249), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(7286)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(7286), VistaDBType.Int);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(7286), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(7268)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(7268), VistaDBType.Decimal);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(7268), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(7273)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(7273), VistaDBType.Decimal);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(7273), true, false, false, false, null, null);
-                }
-
-                if (bTableUpdated)
-                {
-                    _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(46495), _TableSchema);
+                    _bResult = false;
                 }
             }
 
@@ -1879,11 +1886,23 @@ namespace TelraDor
 
             if (!_ddaIVistaDBDatabase.ContainsTable(ResourceStrings.Get(46462)))
             {
-                // Copies 46429's schema as the block above left it, so a new 46462 already has
-                // 4028, 4043 and 4068, the same columns the else branch would add.
-                IVistaDBTableSchema _CopyTableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46429));
-                _CopyTableSchema.Name = ResourceStrings.Get(46462);
-                _ddaIVistaDBDatabase.CreateTable(_CopyTableSchema, false, false);
+                try
+                {
+                    // Copies 46429's schema as the block above left it, so a new 46462 already has
+                    // 4028, 4043 and 4068, the same columns the else branch would add.
+                    IVistaDBTableSchema _CopyTableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46429));
+                    _CopyTableSchema.Name = ResourceStrings.Get(46462);
+                    IVistaDBTable _Table = _ddaIVistaDBDatabase.CreateTable(_CopyTableSchema, false, false);
+
+                    if (_Table != null)
+                    {
+                        _Table.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                    _bResult = false;
+                }
             }
             else
             {
@@ -1962,42 +1981,49 @@ namespace TelraDor
             }
             else
             {
-                // Back-fills only 6888, 6817, 6833 and 6850. 6812, 6873 and 6824 are only in the
-                // create list.
-                IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47125));
-                bool bTableUpdated = false;
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                try
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    // Back-fills only 6888, 6817, 6833 and 6850. 6812, 6873 and 6824 are only in the
+                    // create list.
+                    IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47125));
+                    bool bTableUpdated = false;
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
+                    }
+
+                    if (bTableUpdated)
+                    {
+                        _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47125), _TableSchema);
+                    }
                 }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                catch (Exception)
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
-                }
-
-                if (bTableUpdated)
-                {
-                    _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47125), _TableSchema);
+                    _bResult = false;
                 }
             }
 
@@ -2033,40 +2059,47 @@ namespace TelraDor
             }
             else
             {
-                IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47166));
-                bool bTableUpdated = false;
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                try
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47166));
+                    bool bTableUpdated = false;
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
+                    }
+
+                    if (bTableUpdated)
+                    {
+                        _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47166), _TableSchema);
+                    }
                 }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                catch (Exception)
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
-                }
-
-                if (bTableUpdated)
-                {
-                    _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47166), _TableSchema);
+                    _bResult = false;
                 }
             }
 
@@ -2102,40 +2135,47 @@ namespace TelraDor
             }
             else
             {
-                IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47209));
-                bool bTableUpdated = false;
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                try
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47209));
+                    bool bTableUpdated = false;
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
+                    }
+
+                    if (bTableUpdated)
+                    {
+                        _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47209), _TableSchema);
+                    }
                 }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
+                catch (Exception)
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
-                }
-
-                if (bTableUpdated)
-                {
-                    _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47209), _TableSchema);
+                    _bResult = false;
                 }
             }
 
@@ -2171,40 +2211,47 @@ namespace TelraDor
             }
             else
             {
-                IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47250));
-                bool bTableUpdated = false;
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                try
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47250));
+                    bool bTableUpdated = false;
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
+                    }
+
+                    if (bTableUpdated)
+                    {
+                        _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47250), _TableSchema);
+                    }
                 }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                catch (Exception)
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
-                }
-
-                if (bTableUpdated)
-                {
-                    _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47250), _TableSchema);
+                    _bResult = false;
                 }
             }
 
@@ -2240,40 +2287,47 @@ namespace TelraDor
             }
             else
             {
-                IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47287));
-                bool bTableUpdated = false;
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                try
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47287));
+                    bool bTableUpdated = false;
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
+                    }
+
+                    if (bTableUpdated)
+                    {
+                        _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47287), _TableSchema);
+                    }
                 }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                catch (Exception)
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
-                }
-
-                if (bTableUpdated)
-                {
-                    _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47287), _TableSchema);
+                    _bResult = false;
                 }
             }
 
@@ -2309,40 +2363,47 @@ namespace TelraDor
             }
             else
             {
-                IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47334));
-                bool bTableUpdated = false;
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                try
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47334));
+                    bool bTableUpdated = false;
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
+                    }
+
+                    if (bTableUpdated)
+                    {
+                        _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47334), _TableSchema);
+                    }
                 }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                catch (Exception)
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
-                }
-
-                if (bTableUpdated)
-                {
-                    _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47334), _TableSchema);
+                    _bResult = false;
                 }
             }
 
@@ -2378,40 +2439,47 @@ namespace TelraDor
             }
             else
             {
-                IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47379));
-                bool bTableUpdated = false;
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                try
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(47379));
+                    bool bTableUpdated = false;
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6888)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6888), VistaDBType.NVarChar, 255);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6888), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
+                    }
+
+                    if (bTableUpdated)
+                    {
+                        _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47379), _TableSchema);
+                    }
                 }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6817)))
+                catch (Exception)
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6817), VistaDBType.NVarChar, 85);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6817), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6833)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6833), VistaDBType.Text);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6833), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(6850)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(6850), VistaDBType.Bit);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(6850), true, false, false, false, null, null);
-                }
-
-                if (bTableUpdated)
-                {
-                    _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(47379), _TableSchema);
+                    _bResult = false;
                 }
             }
 
@@ -2471,180 +2539,187 @@ namespace TelraDor
             }
             else
             {
-                IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46321));
-                bool bTableUpdated = false;
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3186)))
+                try
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3186), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3186), true, false, false, false, null, null);
+                    IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46321));
+                    bool bTableUpdated = false;
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3186)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3186), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3186), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3237)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3237), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3237), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3288)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3288), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3288), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3950)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3950), VistaDBType.NVarChar, 50);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3950), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3335)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3335), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3335), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3388)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3388), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3388), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3441)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3441), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3441), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3627)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3627), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3627), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3680)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3680), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3680), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3733)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3733), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3733), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3782)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3782), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3782), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3833)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3833), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3833), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3884)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3884), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3884), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3490)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3490), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3490), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3537)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3537), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3537), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3584)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3584), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3584), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3931)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3931), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3931), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(19)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(19), VistaDBType.NVarChar, 30);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(19), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(43320)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(43320), VistaDBType.Bit);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(43320), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3987)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(3987), VistaDBType.Bit);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3987), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(43295)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(43295), VistaDBType.Int);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(43295), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(43351)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(43351), VistaDBType.Bit);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(43351), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(43391)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(43391), VistaDBType.Int);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(43391), true, false, false, false, null, null);
+                    }
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(43364)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(43364), VistaDBType.Bit);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(43364), true, false, false, false, null, null);
+                    }
+
+                    if (bTableUpdated)
+                    {
+                        _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(46321), _TableSchema);
+                    }
                 }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3237)))
+                catch (Exception)
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3237), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3237), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3288)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3288), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3288), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3950)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3950), VistaDBType.NVarChar, 50);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3950), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3335)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3335), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3335), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3388)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3388), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3388), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3441)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3441), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3441), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3627)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3627), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3627), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3680)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3680), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3680), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3733)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3733), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3733), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3782)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3782), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3782), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3833)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3833), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3833), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3884)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3884), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3884), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3490)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3490), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3490), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3537)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3537), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3537), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3584)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3584), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3584), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3931)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3931), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3931), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(19)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(19), VistaDBType.NVarChar, 30);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(19), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(43320)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(43320), VistaDBType.Bit);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(43320), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(3987)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(3987), VistaDBType.Bit);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(3987), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(43295)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(43295), VistaDBType.Int);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(43295), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(43351)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(43351), VistaDBType.Bit);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(43351), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(43391)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(43391), VistaDBType.Int);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(43391), true, false, false, false, null, null);
-                }
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(43364)))
-                {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(43364), VistaDBType.Bit);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(43364), true, false, false, false, null, null);
-                }
-
-                if (bTableUpdated)
-                {
-                    _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(46321), _TableSchema);
+                    _bResult = false;
                 }
             }
 
@@ -2680,41 +2755,72 @@ namespace TelraDor
 
             if (!_ddaIVistaDBDatabase.ContainsTable(ResourceStrings.Get(46516)))
             {
-                // The copy takes 46170's schema after that table's upgrade earlier in this method,
-                // so a new 46516 starts with every column listed there. The else branch only
-                // back-fills 1715.
-                IVistaDBTableSchema _CopyTableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46170));
-                _CopyTableSchema.Name = ResourceStrings.Get(46516);
-                _ddaIVistaDBDatabase.CreateTable(_CopyTableSchema, false, false);
+                try
+                {
+                    // The copy takes 46170's schema after that table's upgrade earlier in this method,
+                    // so a new 46516 starts with every column listed there. The else branch only
+                    // back-fills 1715.
+                    IVistaDBTableSchema _CopyTableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46170));
+                    _CopyTableSchema.Name = ResourceStrings.Get(46516);
+                    IVistaDBTable _Table = _ddaIVistaDBDatabase.CreateTable(_CopyTableSchema, false, false);
 
-                // Set only when the copy is created. Back-filling 1715 into an existing 46516
-                // triggers no follow-up.
-                bArchiveTableCreated = true;
+                    if (_Table != null)
+                    {
+                        _Table.Close();
+                    }
+
+                    // Set only when the copy is created. Back-filling 1715 into an existing 46516
+                    // triggers no follow-up.
+                    bArchiveTableCreated = true;
+                }
+                catch (Exception)
+                {
+                    _bResult = false;
+                }
             }
             else
             {
-                bool bTableUpdated = false;
-                IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46516));
-
-                if (!FieldNameExists(_TableSchema, ResourceStrings.Get(1715)))
+                try
                 {
-                    bTableUpdated = true;
-                    _TableSchema.AddColumn(ResourceStrings.Get(1715), VistaDBType.UniqueIdentifier);
-                    _TableSchema.DefineColumnAttributes(ResourceStrings.Get(1715), true, false, false, false, null, null);
+                    bool bTableUpdated = false;
+                    IVistaDBTableSchema _TableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46516));
+
+                    if (!FieldNameExists(_TableSchema, ResourceStrings.Get(1715)))
+                    {
+                        bTableUpdated = true;
+                        _TableSchema.AddColumn(ResourceStrings.Get(1715), VistaDBType.UniqueIdentifier);
+                        _TableSchema.DefineColumnAttributes(ResourceStrings.Get(1715), true, false, false, false, null, null);
+                    }
+
+                    if (bTableUpdated)
+                    {
+                        _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(46516), _TableSchema);
+                    }
                 }
-
-                if (bTableUpdated)
+                catch (Exception)
                 {
-                    _ddaIVistaDBDatabase.AlterTable(ResourceStrings.Get(46516), _TableSchema);
+                    _bResult = false;
                 }
             }
 
             // Same source schema as 46516, with no follow-up flag for a newly created table.
             if (!_ddaIVistaDBDatabase.ContainsTable(ResourceStrings.Get(46559)))
             {
-                IVistaDBTableSchema _CopyTableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46170));
-                _CopyTableSchema.Name = ResourceStrings.Get(46559);
-                _ddaIVistaDBDatabase.CreateTable(_CopyTableSchema, false, false);
+                try
+                {
+                    IVistaDBTableSchema _CopyTableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(46170));
+                    _CopyTableSchema.Name = ResourceStrings.Get(46559);
+                    IVistaDBTable _Table = _ddaIVistaDBDatabase.CreateTable(_CopyTableSchema, false, false);
+
+                    if (_Table != null)
+                    {
+                        _Table.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                    _bResult = false;
+                }
             }
             else
             {
@@ -2974,11 +3080,23 @@ namespace TelraDor
 
             if (!_ddaIVistaDBDatabase.ContainsTable(ResourceStrings.Get(44503)))
             {
-                // Copies 45236's schema after its upgrade and PrepareTableSchema above. The else
-                // branch brings an existing 44503 up to the same column list.
-                IVistaDBTableSchema _CopyTableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(45236));
-                _CopyTableSchema.Name = ResourceStrings.Get(44503);
-                _ddaIVistaDBDatabase.CreateTable(_CopyTableSchema, false, false);
+                try
+                {
+                    // Copies 45236's schema after its upgrade and PrepareTableSchema above. The else
+                    // branch brings an existing 44503 up to the same column list.
+                    IVistaDBTableSchema _CopyTableSchema = _ddaIVistaDBDatabase.TableSchema(ResourceStrings.Get(45236));
+                    _CopyTableSchema.Name = ResourceStrings.Get(44503);
+                    IVistaDBTable _Table = _ddaIVistaDBDatabase.CreateTable(_CopyTableSchema, false, false);
+
+                    if (_Table != null)
+                    {
+                        _Table.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                    _bResult = false;
+                }
             }
             else
             {
@@ -3133,10 +3251,6 @@ namespace TelraDor
 
             if (!_ddaIVistaDBDatabase.ContainsTable(ResourceStrings.Get(45953)))
             {
-                // Set before the try, so it stays true even if the creation below throws.
-                // InitializeSettingsTable then still runs when the connection is open.
-                bSettingsTableCreated = true;
-
                 try
                 {
                     IVistaDBTableSchema _NewTableSchema = _ddaIVistaDBDatabase.NewTable(ResourceStrings.Get(45953));
@@ -3163,6 +3277,10 @@ namespace TelraDor
                     {
                         _Table.Close();
                     }
+
+                    // Set only once the table exists, so InitializeSettingsTable never runs on a
+                    // table whose creation threw.
+                    bSettingsTableCreated = true;
                 }
                 catch (Exception)
                 {
@@ -3216,10 +3334,6 @@ namespace TelraDor
 
             if (!_ddaIVistaDBDatabase.ContainsTable(ResourceStrings.Get(45920)))
             {
-                // Declared here rather than with the other flags. Like the settings flag, it is
-                // set before the try, so it stays true if the creation throws.
-                bProfilesTableCreated = true;
-
                 try
                 {
                     IVistaDBTableSchema _NewTableSchema = _ddaIVistaDBDatabase.NewTable(ResourceStrings.Get(45920));
@@ -3242,6 +3356,10 @@ namespace TelraDor
                     {
                         _Table.Close();
                     }
+
+                    // Declared here rather than with the other flags. Like the settings flag, it is
+                    // set only once the table exists.
+                    bProfilesTableCreated = true;
                 }
                 catch (Exception)
                 {

@@ -995,7 +995,10 @@ namespace TelraDor
 			
 
 				ArrayList List = new ArrayList();				
-				List.AddRange(Items);
+				if (Items != null)
+				{
+					List.AddRange(Items);
+				}
 
 				return List;
 			}

@@ -66,11 +66,11 @@ namespace TelraDor {
 		/// </summary>
 		private static string GetEmbeddedImage(string Value) {
 			try {
-				System.Drawing.Image Image = null;
-				Image = Image.FromFile(Value);
-				var converter = TypeDescriptor.GetConverter(typeof(Image));
-		        string base64String = Convert.ToBase64String((byte [])converter.ConvertTo(Image,typeof(byte []) ));
-				return base64String;
+				using (System.Drawing.Image Image = System.Drawing.Image.FromFile(Value)) {
+					var converter = TypeDescriptor.GetConverter(typeof(Image));
+			        string base64String = Convert.ToBase64String((byte [])converter.ConvertTo(Image,typeof(byte []) ));
+					return base64String;
+				}
 			}
 			catch (Exception) {
 				try {
@@ -120,9 +120,9 @@ namespace TelraDor {
 					FileNames.AddChildElement("File", MyFileNames[i]);
 					var el = Images.AddChildElement("Image", EmbeddedImage);
 		    	}
-		    	// Plain string replace: a path that is a substring of another path or of other
-		    	// text is replaced there too.
-		    	Html = Html.Replace(FullPaths[i], MyFileNames[i]);
+		    	// Only the quoted src value is replaced, so a path that is part of another path or
+		    	// of other text is left there.
+		    	Html = Html.Replace("\"" + FullPaths[i] + "\"", "\"" + MyFileNames[i] + "\"");
 		    }
 		    var el2 = Root.AddChildElement("Html", Html);
 			return Root;
@@ -419,8 +419,8 @@ namespace TelraDor {
 
 		/// <summary>
 		/// For tags whose src matches a saved image, resizes the file when both width and height
-		/// are given and differ from the stored size, then removes the width and height text from
-		/// the tag.
+		/// are given and either differs from the stored size, then removes the width and height
+		/// text from the tag.
 		/// </summary>
 		private static string SaveImagesAsRequired(Dictionary<string, Size> ImageSizes, string Html) {
 		    int Start = 0;
@@ -437,6 +437,7 @@ namespace TelraDor {
 			    GetWidthHeightValue(FullText, out Src, out Width, out Height, out SfullText, out SheightText, out whIndex, out hhIndex);
 			    var SGm = Src.Replace("&#39;", "");
 			    bool Found = false;
+			    int OldLength = Html.Length;
 			    Size NewSize = new Size();
 			    if (ImageSizes.ContainsKey(Src)) {
 			    	NewSize = ImageSizes[Src];
@@ -447,8 +448,8 @@ namespace TelraDor {
 			    	Found = true;
 			    }
 			    if (Found) {
-			    	if (NewSize.Height != Height) {
-			    		if ((NewSize.Width != Width) && ((Height != -1) && (Width != -1))) {
+			    	if ((NewSize.Height != Height) || (NewSize.Width != Width)) {
+			    		if ((Height != -1) && (Width != -1)) {
 			    			ChangeSize(SGm, new Size(Width, Height));
 			    		}
 			    	}
@@ -460,9 +461,8 @@ namespace TelraDor {
 			    		Html = ReplaceAt(Html, hhIndex+index, SheightText.Length, "");
 			    	}
 			    }
-			    // Start is not adjusted for removed text, so the next search may begin slightly
-			    // past the following tag's start only if removals exceed the gap.
-			    Start = endIndex;
+			    // Start moves back by the removed text, so the search resumes right after this tag.
+			    Start = endIndex - (OldLength - Html.Length);
 		    }
 		    return Html;
 		}
@@ -482,30 +482,31 @@ namespace TelraDor {
 						if (i < FileEntries.Count) {
 							try {
 								string EmbeddedImage = ImageEntries[i].Value;
-								System.Drawing.Image Picture = GetImageFromEmbedded(EmbeddedImage);
-								string Original		= FileEntries[i].Value;
-								string FileName 	= Path.GetFileName(Original);
-								// Only the bare file name is used, so stored names cannot point
-								// outside TempPath.
-								if (string.IsNullOrEmpty(FileName) || FileName == "." || FileName == "..") { continue; }
+								using (System.Drawing.Image Picture = GetImageFromEmbedded(EmbeddedImage)) {
+									string Original		= FileEntries[i].Value;
+									string FileName 	= Path.GetFileName(Original);
+									// Only the bare file name is used, so stored names cannot point
+									// outside TempPath.
+									if (string.IsNullOrEmpty(FileName) || FileName == "." || FileName == "..") { continue; }
 								
-								if (CanWriteFile(TempPath, FileName)) {
-									FileName = Path.Combine(TempPath, FileName);
-									Picture.Save(FileName);			
-								}				
-								else {
-									FileName = UniqueFileName(TempPath, FileName);
-									Picture.Save(FileName);
-								}
+									if (CanWriteFile(TempPath, FileName)) {
+										FileName = Path.Combine(TempPath, FileName);
+										Picture.Save(FileName);			
+									}				
+									else {
+										FileName = UniqueFileName(TempPath, FileName);
+										Picture.Save(FileName);
+									}
 								
-								Size NewSize = new Size();
-								NewSize.Width = Picture.Width;
-								NewSize.Height = Picture.Height;
-								// Keyed lower-cased because GetWidthHeightValue lower-cases src
-								// before lookup.
-								ImageSizes.Add(FileName.ToLower(), NewSize);
+									Size NewSize = new Size();
+									NewSize.Width = Picture.Width;
+									NewSize.Height = Picture.Height;
+									// Keyed lower-cased because GetWidthHeightValue lower-cases src
+									// before lookup.
+									ImageSizes.Add(FileName.ToLower(), NewSize);
 
-								Html = Html.Replace(Original, FileName);
+									Html = Html.Replace("\"" + Original + "\"", "\"" + FileName + "\"");
+								}
 							}
 							catch (Exception ex) {
 								var Txt = ex.Message;
