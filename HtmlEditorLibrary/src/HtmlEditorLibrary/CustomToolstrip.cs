@@ -23,9 +23,9 @@ namespace HtmlEditorLibrary
         {
             // Each call adds the button for its command, so the order of these calls is the order
             // in which the buttons are added.
-            C1EditorToolStripButton button1 = base.AddButton(CommandButton.Smilies);
-            C1EditorToolStripButton button2 = base.AddButton(CommandButton.Superscript);
-            C1EditorToolStripButton button3 = base.AddButton(CommandButton.Subscript);
+            base.AddButton(CommandButton.Smilies);
+            base.AddButton(CommandButton.Superscript);
+            base.AddButton(CommandButton.Subscript);
         }
     }
 }

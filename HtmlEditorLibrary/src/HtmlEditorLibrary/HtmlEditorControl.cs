@@ -68,7 +68,7 @@ namespace HtmlEditorLibrary
             // numbered 1 and each later call gets a higher number. The title comes from the same
             // format string that supplies the prefix Save checks for.
             string xml = string.Format(Strings.NewDocXml, string.Format(Strings.NewDocFormat, ++_count));
-            bool rtn = _editor.LoadXml(xml, null);
+            _editor.LoadXml(xml, null);
         }
 
         // load from local file only!
@@ -85,7 +85,7 @@ namespace HtmlEditorLibrary
             }
             catch (Exception ex)
             {
-                DialogResult dr = MessageBox.Show(ex.Message, Application.ProductName);
+                MessageBox.Show(ex.Message, Application.ProductName);
                 return false;
             }
         }
@@ -136,7 +136,7 @@ namespace HtmlEditorLibrary
 
                 // Save reports true whenever SaveXml does not throw. The bool that SaveXml returns
                 // is not checked.
-                bool rtn = _editor.SaveXml(fileName);
+                _editor.SaveXml(fileName);
 
                 return true;
             }
@@ -706,7 +706,7 @@ namespace HtmlEditorLibrary
                 // This works on a clone of the selection, which is then collapsed to its end and
                 // selected. After the text is replaced, the caret sits just after the inserted
                 // text.
-                C1TextRange range = _editor.Selection.Clone() as C1TextRange;
+                C1TextRange range = _editor.Selection.Clone();
                 range.Text = value;
                 range.Normalize();
                 range.Start.MoveTo(range.End);
@@ -921,40 +921,40 @@ namespace HtmlEditorLibrary
         #region Paragraph formatting
         public bool IsSelectionInsideList()
         {
-            bool bret = false;
-            XmlNode tnp1 = Editor.Selection.Start.Node;
-            XmlNode tnp2 = Editor.Selection.End.Node;
+            bool inside = false;
+            XmlNode startItem = Editor.Selection.Start.Node;
+            XmlNode endItem = Editor.Selection.End.Node;
             // Each end of the selection is walked up to its list item. The list check below
             // runs only when both ends are inside one.
-            while (tnp1 != null && !string.Equals(tnp1.Name, "li"))
+            while (startItem != null && !string.Equals(startItem.Name, "li"))
             {
-                tnp1 = tnp1.ParentNode;
+                startItem = startItem.ParentNode;
             }
-            while (tnp2 != null && !string.Equals(tnp2.Name, "li"))
+            while (endItem != null && !string.Equals(endItem.Name, "li"))
             {
-                tnp2 = tnp2.ParentNode;
+                endItem = endItem.ParentNode;
             }
-            if (tnp1 != null && tnp2 != null)
+            if (startItem != null && endItem != null)
             {
                 // Both ends in the same list item are inside its list.
-                if (tnp1 == tnp2)
+                if (startItem == endItem)
                 {
-                    bret = true;
+                    inside = true;
                 }
                 else
                 {
-                    XmlNode pna = FindCommonAncestor(tnp1, tnp2);
+                    XmlNode ancestor = FindCommonAncestor(startItem, endItem);
                     // When one end of the selection is itself the common ancestor, the test moves
                     // up one level. This lets a selection that starts on a list item and ends
                     // inside it still report the enclosing ol or ul.
-                    if (tnp1 == pna || tnp2 == pna)
+                    if (startItem == ancestor || endItem == ancestor)
                     {
-                        pna = pna.ParentNode;
+                        ancestor = ancestor.ParentNode;
                     }
-                    bret = (pna != null) && (string.Equals(pna.Name, "ol") || string.Equals(pna.Name, "ul"));
+                    inside = (ancestor != null) && (string.Equals(ancestor.Name, "ol") || string.Equals(ancestor.Name, "ul"));
                 }
             }
-            return bret;
+            return inside;
         }
 
         public void IncreaseIndent()
@@ -970,10 +970,10 @@ namespace HtmlEditorLibrary
                     // namespace so it matches the existing nodes. The wrapper is inserted after
                     // the node first, and then the node is moved into it, which keeps the
                     // paragraph at its original position in the document.
-                    XmlNode tna = doc.CreateElement(Strings.IndentHtml, doc.DocumentElement.NamespaceURI);
+                    XmlNode indent = doc.CreateElement(Strings.IndentHtml, doc.DocumentElement.NamespaceURI);
                     
-                    XmlNode tnb = node.ParentNode.InsertAfter(tna, node);
-                    XmlNode ret = tna.AppendChild(node);
+                    node.ParentNode.InsertAfter(indent, node);
+                    indent.AppendChild(node);
                 }
                 this._editor.CommitTransaction();
             }
@@ -993,32 +993,32 @@ namespace HtmlEditorLibrary
                 List<XmlNode> indents = new List<XmlNode>();
                 for (int i = 0; i < list.Count; i++)
                 {
-                    XmlNode pna = list[i];
+                    XmlNode indent = list[i];
                     // This walks up from each selected paragraph to the nearest enclosing indent
                     // element. All of them are found before any is unwrapped, so paragraphs that
                     // share one indent element lose that one level only, once per call.
-                    while (pna != null)
+                    while (indent != null)
                     {
-                        if (string.Equals(pna.Name, Strings.IndentHtml))
+                        if (string.Equals(indent.Name, Strings.IndentHtml))
                         {
                             break;
                         }
-                        pna = pna.ParentNode;
+                        indent = indent.ParentNode;
                     }
-                    if (pna != null && !indents.Contains(pna))
+                    if (indent != null && !indents.Contains(indent))
                     {
-                        indents.Add(pna);
+                        indents.Add(indent);
                     }
                 }
-                foreach (XmlNode pna in indents)
+                foreach (XmlNode indent in indents)
                 {
                     // The children are moved out in order ahead of the wrapper, so they keep
                     // their sequence. The wrapper is removed only after it is empty.
-                    while (pna.HasChildNodes)
+                    while (indent.HasChildNodes)
                     {
-                        XmlNode retk = pna.ParentNode.InsertBefore(pna.FirstChild, pna);
+                        indent.ParentNode.InsertBefore(indent.FirstChild, indent);
                     }
-                    XmlNode retm = pna.ParentNode.RemoveChild(pna);
+                    indent.ParentNode.RemoveChild(indent);
                 }
                 this._editor.CommitTransaction();
             }
@@ -1204,58 +1204,58 @@ namespace HtmlEditorLibrary
             }
         }
 
-        private XmlNode FindCommonAncestor(XmlNode nda, XmlNode ndb)
+        private XmlNode FindCommonAncestor(XmlNode first, XmlNode second)
         {
             // When either node is null, the other one is returned.
-            if (nda == null)
+            if (first == null)
             {
-                return ndb;
+                return second;
             }
-            if (ndb == null)
+            if (second == null)
             {
-                return nda;
+                return first;
             }
-            XmlNode tna = null;
-            if (nda != ndb)
+            XmlNode ancestor = null;
+            if (first != second)
             {
-                XmlNode tnb = nda.OwnerDocument.DocumentElement;
-                XmlNode tnc = null;
-                List<XmlNode> list1 = new List<XmlNode>();
-                tnc = nda;
-                while (tnc != null && tnc != tnb)
+                XmlNode root = first.OwnerDocument.DocumentElement;
+                XmlNode node = null;
+                List<XmlNode> firstPath = new List<XmlNode>();
+                node = first;
+                while (node != null && node != root)
                 {
                     // Inserting at the front stores the path root-first, so the two lists can be
                     // compared index by index from the top. The walk stops below the document
                     // element, which is never stored, so nodes whose only shared ancestor is the
                     // root give a null result.
-                    list1.Insert(0, tnc);
-                    tnc = tnc.ParentNode;
+                    firstPath.Insert(0, node);
+                    node = node.ParentNode;
                 }
-                List<XmlNode> list2 = new List<XmlNode>();
-                tnc = ndb;
-                while (tnc != null && tnc != tnb)
+                List<XmlNode> secondPath = new List<XmlNode>();
+                node = second;
+                while (node != null && node != root)
                 {
-                    list2.Insert(0, tnc);
-                    tnc = tnc.ParentNode;
+                    secondPath.Insert(0, node);
+                    node = node.ParentNode;
                 }
-                int num = Math.Min(list1.Count, list2.Count);
-                for (int i = 0; i < num; i++)
+                int depth = Math.Min(firstPath.Count, secondPath.Count);
+                for (int i = 0; i < depth; i++)
                 {
-                    if (list1[i] != list2[i])
+                    if (firstPath[i] != secondPath[i])
                     {
                         break;
                     }
                     // The common ancestor is the last index where both paths still hold the same
                     // node. For example, with paths [html, body, ol, li1] and [html, body, ol,
                     // li2], the loop stops at index 3 and returns ol.
-                    tna = list1[i];
+                    ancestor = firstPath[i];
                 }
             }
             else
             {
-                tna = nda;
+                ancestor = first;
             }
-            return tna;
+            return ancestor;
         }
         #endregion
 
