@@ -97,12 +97,12 @@ namespace CSVDataLibrary
             // adds an element
             if (Parent != null)
             {
-                CSimpleXmlElement sEl = Parent.AddChildElement("FirstRowContainsHeading",
+                Parent.AddChildElement("FirstRowContainsHeading",
                     (FirstRowContainsHeadings ? "1" : "0"));
 
                 foreach (string sValue in this.Mappings)
                 {
-                    CSimpleXmlElement sVal = Parent.AddChildElement("MAPPING", sValue);
+                    Parent.AddChildElement("MAPPING", sValue);
                 }
 
                 Parent.AddChildElement("Name", this.Name);

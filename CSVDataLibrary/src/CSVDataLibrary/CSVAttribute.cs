@@ -143,16 +143,12 @@ namespace CSVDataLibrary
 
         public static CSVAttribute BooleanAttribute(string Name)
         {
-            CSVAttribute a = new CSVAttribute(CSVAttribute.T_TYPE.BOOLEAN, Name);
-
-            return (a);
+            return (new CSVAttribute(CSVAttribute.T_TYPE.BOOLEAN, Name));
         }
 
         public static CSVAttribute DateTimeAttribute(string Name)
         {
-            CSVAttribute a = new CSVAttribute(CSVAttribute.T_TYPE.DATETIME, Name);
-
-            return (a);
+            return (new CSVAttribute(CSVAttribute.T_TYPE.DATETIME, Name));
         }
 
         public static CSVAttribute IntAttribute(string Name, int Min, int Max)

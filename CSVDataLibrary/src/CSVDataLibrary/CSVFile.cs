@@ -78,7 +78,7 @@ namespace CSVDataLibrary
             return uniqueValues;
         }
 
-        private int NumSeps(string str)
+        private int NumQuotes(string str)
         {
 
             int originalLength = str.Length;
@@ -93,7 +93,7 @@ namespace CSVDataLibrary
 
             while (i < Parts.Length)
             {
-                if (NumSeps(Parts[i]) % 2 == 1)
+                if (NumQuotes(Parts[i]) % 2 == 1)
                 {
                     string str = Parts[i];
 
@@ -103,7 +103,7 @@ namespace CSVDataLibrary
                         str += Environment.NewLine + Parts[i];
                         i += 1;
 
-                        if (NumSeps(str) % 2 == 0)
+                        if (NumQuotes(str) % 2 == 0)
                             break;
                    }
                    newParts.Add(str);
@@ -121,7 +121,6 @@ namespace CSVDataLibrary
         {
             this.mFileName = FileName;
 
-            int ctr = 0;
             string[] parts = null;
             try
             {
@@ -133,7 +132,6 @@ namespace CSVDataLibrary
                 foreach (string str in newParts)
                 {
                     this.mCSVLines.Add(new CSVLine(str));
-                    ctr += 1;
                 }
                 newParts.Clear();
 

@@ -72,10 +72,8 @@ namespace CSVDataLibrary
             {
                 if (!ExtractLine(n))
                 {
-                    {
-                        Quit = true;
-                        break;
-                    }
+                    Quit = true;
+                    break;
                 }
             }
 
