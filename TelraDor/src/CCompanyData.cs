@@ -587,49 +587,49 @@ namespace TelraDor
 		/// </summary>
 		public bool LoadFromData(CSimpleXmlElement Element)
 		{
-			_Name = Element.GetElement(R.CO_NAME_DATA);
-			_Address = Element.GetElement(R.ADDRESS_DATA);
-			_Town = Element.GetElement(R.TOWN_DATA);
-			_County = Element.GetElement(R.COUNTY_DATA);
-			_PostCode = Element.GetElement(R.POST_CODE_DATA);
-			_PhoneNumber = Element.GetElement(R.TELEPHONE_DATA);
-			_MobileNumber = Element.GetElement(R.MOBILE_DATA);
-			FaxNumber = Element.GetElement(R.FAX_DATA);
-			_EmailAddress = Element.GetElement(R.EMAIL_ADDRESS_DATA);
-			Website = Element.GetElement(R.WEBSITE_DATA);
-			_VATNumber = Element.GetElement(R.CO_VAT_NUMBER_DATA);
-			Comments = Element.GetElement(R.CO_COMMENTS_DATA);
-			Notes = Element.GetElement(R.CO_NOTES_DATA);
-			_LogoName = Element.GetElement(R.LOGO_NAME_DATA);
-			Salutation = Element.GetElement(R.DEFAULT_EMAIL_SALUTATION_DATA);
-			Subject = Element.GetElement(R.DEFAULT_EMAIL_SUBJECT_DATA);
+			_Name = Element.GetElement(CompanyDataNames.CO_NAME_DATA);
+			_Address = Element.GetElement(CompanyDataNames.ADDRESS_DATA);
+			_Town = Element.GetElement(CompanyDataNames.TOWN_DATA);
+			_County = Element.GetElement(CompanyDataNames.COUNTY_DATA);
+			_PostCode = Element.GetElement(CompanyDataNames.POST_CODE_DATA);
+			_PhoneNumber = Element.GetElement(CompanyDataNames.TELEPHONE_DATA);
+			_MobileNumber = Element.GetElement(CompanyDataNames.MOBILE_DATA);
+			FaxNumber = Element.GetElement(CompanyDataNames.FAX_DATA);
+			_EmailAddress = Element.GetElement(CompanyDataNames.EMAIL_ADDRESS_DATA);
+			Website = Element.GetElement(CompanyDataNames.WEBSITE_DATA);
+			_VATNumber = Element.GetElement(CompanyDataNames.CO_VAT_NUMBER_DATA);
+			Comments = Element.GetElement(CompanyDataNames.CO_COMMENTS_DATA);
+			Notes = Element.GetElement(CompanyDataNames.CO_NOTES_DATA);
+			_LogoName = Element.GetElement(CompanyDataNames.LOGO_NAME_DATA);
+			Salutation = Element.GetElement(CompanyDataNames.DEFAULT_EMAIL_SALUTATION_DATA);
+			Subject = Element.GetElement(CompanyDataNames.DEFAULT_EMAIL_SUBJECT_DATA);
 
 			_TemplateOptions.LoadFromData(Element);
 
 			// Absent flags fall back to the second argument. Both print flags default to on, and
 			// the rest default to off.
-			PrintAutoInvoices = (Element.GetElementAsInt(R.PRINT_NEW_INVOICES_DATA, 1) == 1);
-			ConfirmAutoInvoices = Element.GetElementAsInt(R.CONFIRM_NEW_INVOICE_PRINT_DATA, 1) == 1;
-			RoundUp = Element.GetElementAsInt(R.CO_ROUND_UP_TOTAL_DATA, 0) == 1;
-			NewModel = Element.GetElementAsInt(R.NEW_MODEL_DATA, 0) == 1;
-			NewModelCheckDone = Element.GetElementAsInt(R.NEW_MODEL_CHECK_DONE_DATA, 0) == 1;
-			DateFormat = Element.GetElementAsInt(R.DATE_FORMAT_DATA, 0);
-			SMTPFromEmailAddress = Element.GetElement(R.SMTP_FROM_EMAIL_ADDRESS_DATA, "");
-			SMTPPort = Element.GetElementAsInt(R.SMTP_PORT_DATA, 25);
-			UseSSL = Element.GetElementAsInt(R.SMTP_SSL_DATA, 0) == 1;
-			SMTPServer = Element.GetElement(R.SMTP_SERVER_DATA, "");
-			SMTPPassword = Element.GetElement(R.SMTP_PASSWORD_DATA, "");
-			SMTPUserName = Element.GetElement(R.SMTP_FROM_NAME_DATA, "");
-			UseSMTP = (Element.GetElementAsInt(R.USE_SMTP_DATA, 0) == 1);
-			UseOutlook = Element.GetElementAsInt(R.USE_OUTLOOK_DATA, 0) == 1;
-			TaxInclusivePrices = Element.GetElementAsInt(R.COMPANY_TAX_INCL_PRICES_DATA, 0) == 1;
+			PrintAutoInvoices = (Element.GetElementAsInt(CompanyDataNames.PRINT_NEW_INVOICES_DATA, 1) == 1);
+			ConfirmAutoInvoices = Element.GetElementAsInt(CompanyDataNames.CONFIRM_NEW_INVOICE_PRINT_DATA, 1) == 1;
+			RoundUp = Element.GetElementAsInt(CompanyDataNames.CO_ROUND_UP_TOTAL_DATA, 0) == 1;
+			NewModel = Element.GetElementAsInt(CompanyDataNames.NEW_MODEL_DATA, 0) == 1;
+			NewModelCheckDone = Element.GetElementAsInt(CompanyDataNames.NEW_MODEL_CHECK_DONE_DATA, 0) == 1;
+			DateFormat = Element.GetElementAsInt(CompanyDataNames.DATE_FORMAT_DATA, 0);
+			SMTPFromEmailAddress = Element.GetElement(CompanyDataNames.SMTP_FROM_EMAIL_ADDRESS_DATA, "");
+			SMTPPort = Element.GetElementAsInt(CompanyDataNames.SMTP_PORT_DATA, 25);
+			UseSSL = Element.GetElementAsInt(CompanyDataNames.SMTP_SSL_DATA, 0) == 1;
+			SMTPServer = Element.GetElement(CompanyDataNames.SMTP_SERVER_DATA, "");
+			SMTPPassword = Element.GetElement(CompanyDataNames.SMTP_PASSWORD_DATA, "");
+			SMTPUserName = Element.GetElement(CompanyDataNames.SMTP_FROM_NAME_DATA, "");
+			UseSMTP = (Element.GetElementAsInt(CompanyDataNames.USE_SMTP_DATA, 0) == 1);
+			UseOutlook = Element.GetElementAsInt(CompanyDataNames.USE_OUTLOOK_DATA, 0) == 1;
+			TaxInclusivePrices = Element.GetElementAsInt(CompanyDataNames.COMPANY_TAX_INCL_PRICES_DATA, 0) == 1;
 
 			// The date is written with DateTime.ToString() and read with Convert.ToDateTime, which
 			// both use the current culture. A file written under another culture may therefore
 			// fail to parse. Empty or unparseable text falls back to 1 Jan 2009, while a fresh
 			// object starts at 1 Jan 2007.
 			string
-				DateText = Element.GetElement(R.COMPANY_START_REPORT_DATE_DATA, "");
+				DateText = Element.GetElement(CompanyDataNames.COMPANY_START_REPORT_DATE_DATA, "");
 			try
 			{
 				StartReportDate = Convert.ToDateTime(DateText);
@@ -644,48 +644,47 @@ namespace TelraDor
 
 		/// <summary>
 		/// Writes the same set of values that LoadFromData reads, so any field added to one method
-		/// must be added to the other. Booleans are written as R.YES_VALUE or R.NO_VALUE and read
+		/// must be added to the other. Booleans are written as CompanyDataNames.YES_VALUE or CompanyDataNames.NO_VALUE and read
 		/// back by comparing the value as an integer to 1.
 		/// </summary>
 		public bool AddToData(CSimpleXmlElement Element)
 		{
-			CSimpleXmlElement
-				TempElement = Element.AddChildElement(R.CO_NAME_DATA, _Name);
-			TempElement = Element.AddChildElement(R.ADDRESS_DATA, _Address);
-			TempElement = Element.AddChildElement(R.TOWN_DATA, _Town);
-			TempElement = Element.AddChildElement(R.COUNTY_DATA, _County);
-			TempElement = Element.AddChildElement(R.POST_CODE_DATA, _PostCode);
-			TempElement = Element.AddChildElement(R.TELEPHONE_DATA, _PhoneNumber);
-			TempElement = Element.AddChildElement(R.MOBILE_DATA, _MobileNumber);
-			TempElement = Element.AddChildElement(R.FAX_DATA, FaxNumber);
-			TempElement = Element.AddChildElement(R.EMAIL_ADDRESS_DATA, _EmailAddress);
-			TempElement = Element.AddChildElement(R.CO_VAT_NUMBER_DATA, _VATNumber);
-			TempElement = Element.AddChildElement(R.CO_COMMENTS_DATA, Comments);
-			TempElement = Element.AddChildElement(R.CO_NOTES_DATA, Notes);
-			TempElement = Element.AddChildElement(R.LOGO_NAME_DATA, _LogoName);
-			TempElement = Element.AddChildElement(R.DEFAULT_EMAIL_SUBJECT_DATA, Subject);
-			TempElement = Element.AddChildElement(R.WEBSITE_DATA, Website);
-			TempElement = Element.AddChildElement(R.DEFAULT_EMAIL_SALUTATION_DATA, Salutation);
+			Element.AddChildElement(CompanyDataNames.CO_NAME_DATA, _Name);
+			Element.AddChildElement(CompanyDataNames.ADDRESS_DATA, _Address);
+			Element.AddChildElement(CompanyDataNames.TOWN_DATA, _Town);
+			Element.AddChildElement(CompanyDataNames.COUNTY_DATA, _County);
+			Element.AddChildElement(CompanyDataNames.POST_CODE_DATA, _PostCode);
+			Element.AddChildElement(CompanyDataNames.TELEPHONE_DATA, _PhoneNumber);
+			Element.AddChildElement(CompanyDataNames.MOBILE_DATA, _MobileNumber);
+			Element.AddChildElement(CompanyDataNames.FAX_DATA, FaxNumber);
+			Element.AddChildElement(CompanyDataNames.EMAIL_ADDRESS_DATA, _EmailAddress);
+			Element.AddChildElement(CompanyDataNames.CO_VAT_NUMBER_DATA, _VATNumber);
+			Element.AddChildElement(CompanyDataNames.CO_COMMENTS_DATA, Comments);
+			Element.AddChildElement(CompanyDataNames.CO_NOTES_DATA, Notes);
+			Element.AddChildElement(CompanyDataNames.LOGO_NAME_DATA, _LogoName);
+			Element.AddChildElement(CompanyDataNames.DEFAULT_EMAIL_SUBJECT_DATA, Subject);
+			Element.AddChildElement(CompanyDataNames.WEBSITE_DATA, Website);
+			Element.AddChildElement(CompanyDataNames.DEFAULT_EMAIL_SALUTATION_DATA, Salutation);
 
-			TempElement = Element.AddChildElement(R.PRINT_NEW_INVOICES_DATA, PrintAutoInvoices ? R.YES_VALUE : R.NO_VALUE);
-			TempElement = Element.AddChildElement(R.CONFIRM_NEW_INVOICE_PRINT_DATA,
-			                                      ConfirmAutoInvoices ? R.YES_VALUE : R.NO_VALUE);
-			TempElement = Element.AddChildElement(R.SMTP_SSL_DATA, UseSSL ? R.YES_VALUE : R.NO_VALUE);
-			TempElement = Element.AddChildElement(R.CO_ROUND_UP_TOTAL_DATA, RoundUp ? R.YES_VALUE : R.NO_VALUE);
-			TempElement = Element.AddChildElement(R.NEW_MODEL_DATA, NewModel ? R.YES_VALUE : R.NO_VALUE);
-			TempElement = Element.AddChildElement(R.NEW_MODEL_CHECK_DONE_DATA, NewModelCheckDone ? R.YES_VALUE : R.NO_VALUE);
+			Element.AddChildElement(CompanyDataNames.PRINT_NEW_INVOICES_DATA, PrintAutoInvoices ? CompanyDataNames.YES_VALUE : CompanyDataNames.NO_VALUE);
+			Element.AddChildElement(CompanyDataNames.CONFIRM_NEW_INVOICE_PRINT_DATA,
+			                                      ConfirmAutoInvoices ? CompanyDataNames.YES_VALUE : CompanyDataNames.NO_VALUE);
+			Element.AddChildElement(CompanyDataNames.SMTP_SSL_DATA, UseSSL ? CompanyDataNames.YES_VALUE : CompanyDataNames.NO_VALUE);
+			Element.AddChildElement(CompanyDataNames.CO_ROUND_UP_TOTAL_DATA, RoundUp ? CompanyDataNames.YES_VALUE : CompanyDataNames.NO_VALUE);
+			Element.AddChildElement(CompanyDataNames.NEW_MODEL_DATA, NewModel ? CompanyDataNames.YES_VALUE : CompanyDataNames.NO_VALUE);
+			Element.AddChildElement(CompanyDataNames.NEW_MODEL_CHECK_DONE_DATA, NewModelCheckDone ? CompanyDataNames.YES_VALUE : CompanyDataNames.NO_VALUE);
 
 			// Culture-dependent text. See the matching parse in LoadFromData.
-			TempElement = Element.AddChildElement(R.COMPANY_START_REPORT_DATE_DATA, StartReportDate.ToString());
-			TempElement = Element.AddChildElement(R.DATE_FORMAT_DATA, DateFormat.ToString());
-			TempElement = Element.AddChildElement(R.SMTP_FROM_EMAIL_ADDRESS_DATA, SMTPFromEmailAddress);
-			TempElement = Element.AddChildElement(R.SMTP_PORT_DATA, SMTPPort.ToString());
-			TempElement = Element.AddChildElement(R.SMTP_SERVER_DATA, SMTPServer);
-			TempElement = Element.AddChildElement(R.SMTP_PASSWORD_DATA, SMTPCredentialsPassword);
-			TempElement = Element.AddChildElement(R.SMTP_FROM_NAME_DATA, SMTPCredentialsUserName);
-			TempElement = Element.AddChildElement(R.USE_SMTP_DATA, UseSMTP ? R.YES_VALUE : R.NO_VALUE);
-			TempElement = Element.AddChildElement(R.USE_OUTLOOK_DATA, UseOutlook ? R.YES_VALUE : R.NO_VALUE);
-			TempElement = Element.AddChildElement(R.COMPANY_TAX_INCL_PRICES_DATA, TaxInclusivePrices ? R.YES_VALUE : R.NO_VALUE);
+			Element.AddChildElement(CompanyDataNames.COMPANY_START_REPORT_DATE_DATA, StartReportDate.ToString());
+			Element.AddChildElement(CompanyDataNames.DATE_FORMAT_DATA, DateFormat.ToString());
+			Element.AddChildElement(CompanyDataNames.SMTP_FROM_EMAIL_ADDRESS_DATA, SMTPFromEmailAddress);
+			Element.AddChildElement(CompanyDataNames.SMTP_PORT_DATA, SMTPPort.ToString());
+			Element.AddChildElement(CompanyDataNames.SMTP_SERVER_DATA, SMTPServer);
+			Element.AddChildElement(CompanyDataNames.SMTP_PASSWORD_DATA, SMTPCredentialsPassword);
+			Element.AddChildElement(CompanyDataNames.SMTP_FROM_NAME_DATA, SMTPCredentialsUserName);
+			Element.AddChildElement(CompanyDataNames.USE_SMTP_DATA, UseSMTP ? CompanyDataNames.YES_VALUE : CompanyDataNames.NO_VALUE);
+			Element.AddChildElement(CompanyDataNames.USE_OUTLOOK_DATA, UseOutlook ? CompanyDataNames.YES_VALUE : CompanyDataNames.NO_VALUE);
+			Element.AddChildElement(CompanyDataNames.COMPANY_TAX_INCL_PRICES_DATA, TaxInclusivePrices ? CompanyDataNames.YES_VALUE : CompanyDataNames.NO_VALUE);
 
 			_TemplateOptions.AddToData(Element);
 
@@ -700,7 +699,7 @@ namespace TelraDor
 		public void CopyInto(CCompanyData IntoData)
 		{
 			CSimpleXmlElement
-				Element = new CSimpleXmlElement(R.CO_DETAILS_DATA);
+				Element = new CSimpleXmlElement(CompanyDataNames.CO_DETAILS_DATA);
 
 			AddToData(Element);
 			bool
@@ -730,49 +729,48 @@ namespace TelraDor
 		/// </summary>
 		public bool GetFromRow(System.Data.DataRow Row)
 		{
-			ID = DataGetterSetters.GetInt32(R.COMPANY_ID, Row);
-			_Name = DataGetterSetters.GetString(R.NAME_DATA, Row);
-			_Address = DataGetterSetters.GetString(R.ADDRESS_DATA, Row);
-			_PhoneNumber = DataGetterSetters.GetString(R.TELEPHONE_DATA, Row);
-			_MobileNumber = DataGetterSetters.GetString(R.MOBILE_DATA, Row);
-			FaxNumber = DataGetterSetters.GetString(R.FAX_DATA, Row);
-			EmailAddress = DataGetterSetters.GetString(R.EMAIL_ADDRESS_DATA, Row);
-			Website = DataGetterSetters.GetString(R.WEBSITE_DATA, Row);
-			_VATNumber = DataGetterSetters.GetString(R.CO_VAT_NUMBER_DATA, Row);
-			Comments = DataGetterSetters.GetString(R.CO_COMMENTS_DATA, Row);
-			Notes = DataGetterSetters.GetString(R.CO_NOTES_DATA, Row);
-			LogoName = DataGetterSetters.GetString(R.LOGO_NAME_DATA, Row);
+			ID = DataGetterSetters.GetInt32(CompanyDataNames.COMPANY_ID, Row);
+			_Name = DataGetterSetters.GetString(CompanyDataNames.NAME_DATA, Row);
+			_Address = DataGetterSetters.GetString(CompanyDataNames.ADDRESS_DATA, Row);
+			_PhoneNumber = DataGetterSetters.GetString(CompanyDataNames.TELEPHONE_DATA, Row);
+			_MobileNumber = DataGetterSetters.GetString(CompanyDataNames.MOBILE_DATA, Row);
+			FaxNumber = DataGetterSetters.GetString(CompanyDataNames.FAX_DATA, Row);
+			EmailAddress = DataGetterSetters.GetString(CompanyDataNames.EMAIL_ADDRESS_DATA, Row);
+			Website = DataGetterSetters.GetString(CompanyDataNames.WEBSITE_DATA, Row);
+			_VATNumber = DataGetterSetters.GetString(CompanyDataNames.CO_VAT_NUMBER_DATA, Row);
+			Comments = DataGetterSetters.GetString(CompanyDataNames.CO_COMMENTS_DATA, Row);
+			Notes = DataGetterSetters.GetString(CompanyDataNames.CO_NOTES_DATA, Row);
+			LogoName = DataGetterSetters.GetString(CompanyDataNames.LOGO_NAME_DATA, Row);
 
 			bool
 				result = TemplateOptions.LoadFromRow(Row);
 
-			PrintAutoInvoices = DataGetterSetters.GetBool(R.PRINT_NEW_INVOICES_DATA, Row);
-			ConfirmAutoInvoices = DataGetterSetters.GetBool(R.CONFIRM_NEW_INVOICE_PRINT_DATA, Row);
-			NextInitialInvoiceNumber = DataGetterSetters.GetInt32(R.NEXT_INITIAL_INVOICE_NUMBER_DATA, Row);
-			NextInitialQuoteNumber = DataGetterSetters.GetInt32(R.NEXT_INITIAL_QUOTE_NUMBER_DATA, Row);
-			NextInitialOrderNumber = DataGetterSetters.GetInt32(R.NEXT_INITIAL_ORDER_NUMBER_DATA, Row);
-			NextInitialCustomerNumber = DataGetterSetters.GetInt32(R.NEXT_INITIAL_CUSTOMER_NUMBER_DATA, Row);
-			RoundUp = DataGetterSetters.GetBool(R.CO_ROUND_UP_TOTAL_COLUMN, Row);
-			NewModel = DataGetterSetters.GetBool(R.NEW_MODEL_COLUMN, Row);
-			NewModelCheckDone = DataGetterSetters.GetBool(R.NEW_MODEL_CHECK_DONE_COLUMN, Row);
-			StartReportDate = DataGetterSetters.GetDateTime(R.COMPANY_START_REPORT_DATE_DATA, Row);
-			DateFormat = DataGetterSetters.GetInt32(R.DATE_FORMAT_DATA, Row);
-			SMTPFromEmailAddress = DataGetterSetters.GetString(R.SMTP_FROM_EMAIL_ADDRESS_DATA, Row);
-			SMTPPort = DataGetterSetters.GetInt32(R.SMTP_PORT_DATA, Row);
-			SMTPServer = DataGetterSetters.GetString(R.SMTP_SERVER_DATA, Row);
-			UseSMTP = DataGetterSetters.GetBool(R.USE_SMTP_DATA, Row);
-			UseSSL = DataGetterSetters.GetBool(R.SMTP_SSL_DATA, Row);
-			SMTPPassword = DataGetterSetters.GetString(R.SMTP_PASSWORD_DATA, Row);
-			SMTPUserName = DataGetterSetters.GetString(R.SMTP_FROM_NAME_DATA, Row);
-			UseOutlook = DataGetterSetters.GetBool(R.USE_OUTLOOK_DATA, Row, false);
-			TaxInclusivePrices = DataGetterSetters.GetBool(R.COMPANY_TAX_INCL_PRICES_DATA, Row);
-			SMTPReadReceipt = DataGetterSetters.GetBool(R.SMTP_READ_RECEIPT_DATA, Row, false);
+			PrintAutoInvoices = DataGetterSetters.GetBool(CompanyDataNames.PRINT_NEW_INVOICES_DATA, Row);
+			ConfirmAutoInvoices = DataGetterSetters.GetBool(CompanyDataNames.CONFIRM_NEW_INVOICE_PRINT_DATA, Row);
+			NextInitialInvoiceNumber = DataGetterSetters.GetInt32(CompanyDataNames.NEXT_INITIAL_INVOICE_NUMBER_DATA, Row);
+			NextInitialQuoteNumber = DataGetterSetters.GetInt32(CompanyDataNames.NEXT_INITIAL_QUOTE_NUMBER_DATA, Row);
+			NextInitialOrderNumber = DataGetterSetters.GetInt32(CompanyDataNames.NEXT_INITIAL_ORDER_NUMBER_DATA, Row);
+			NextInitialCustomerNumber = DataGetterSetters.GetInt32(CompanyDataNames.NEXT_INITIAL_CUSTOMER_NUMBER_DATA, Row);
+			RoundUp = DataGetterSetters.GetBool(CompanyDataNames.CO_ROUND_UP_TOTAL_COLUMN, Row);
+			NewModel = DataGetterSetters.GetBool(CompanyDataNames.NEW_MODEL_COLUMN, Row);
+			NewModelCheckDone = DataGetterSetters.GetBool(CompanyDataNames.NEW_MODEL_CHECK_DONE_COLUMN, Row);
+			StartReportDate = DataGetterSetters.GetDateTime(CompanyDataNames.COMPANY_START_REPORT_DATE_DATA, Row);
+			DateFormat = DataGetterSetters.GetInt32(CompanyDataNames.DATE_FORMAT_DATA, Row);
+			SMTPFromEmailAddress = DataGetterSetters.GetString(CompanyDataNames.SMTP_FROM_EMAIL_ADDRESS_DATA, Row);
+			SMTPPort = DataGetterSetters.GetInt32(CompanyDataNames.SMTP_PORT_DATA, Row);
+			SMTPServer = DataGetterSetters.GetString(CompanyDataNames.SMTP_SERVER_DATA, Row);
+			UseSMTP = DataGetterSetters.GetBool(CompanyDataNames.USE_SMTP_DATA, Row);
+			UseSSL = DataGetterSetters.GetBool(CompanyDataNames.SMTP_SSL_DATA, Row);
+			SMTPPassword = DataGetterSetters.GetString(CompanyDataNames.SMTP_PASSWORD_DATA, Row);
+			SMTPUserName = DataGetterSetters.GetString(CompanyDataNames.SMTP_FROM_NAME_DATA, Row);
+			UseOutlook = DataGetterSetters.GetBool(CompanyDataNames.USE_OUTLOOK_DATA, Row, false);
+			TaxInclusivePrices = DataGetterSetters.GetBool(CompanyDataNames.COMPANY_TAX_INCL_PRICES_DATA, Row);
+			SMTPReadReceipt = DataGetterSetters.GetBool(CompanyDataNames.SMTP_READ_RECEIPT_DATA, Row, false);
 
 			// A stored port of 0 is treated as unset and replaced by the standard SMTP port 25.
 			if (SMTPPort == 0) SMTPPort = 25;
 
-			bool
-				xx = TemplateSelection.LoadFromData(Row);
+			TemplateSelection.LoadFromData(Row);
 
 			return true;
 		}
@@ -783,44 +781,43 @@ namespace TelraDor
 		/// </summary>
 		public bool AddToRow(System.Data.DataRow Row)
 		{
-			Row[R.NAME_DATA] = _Name;
-			Row[R.ADDRESS_DATA] = _Address;
-			Row[R.TELEPHONE_DATA] = _PhoneNumber;
-			Row[R.MOBILE_DATA] = _MobileNumber;
-			Row[R.FAX_DATA] = FaxNumber;
-			Row[R.EMAIL_ADDRESS_DATA] = _EmailAddress;
-			Row[R.CO_VAT_NUMBER_DATA] = _VATNumber;
-			Row[R.CO_COMMENTS_DATA] = Comments;
-			Row[R.CO_NOTES_DATA] = Notes;
-			Row[R.LOGO_NAME_DATA] = _LogoName;
-			Row[R.WEBSITE_DATA] = Website;
+			Row[CompanyDataNames.NAME_DATA] = _Name;
+			Row[CompanyDataNames.ADDRESS_DATA] = _Address;
+			Row[CompanyDataNames.TELEPHONE_DATA] = _PhoneNumber;
+			Row[CompanyDataNames.MOBILE_DATA] = _MobileNumber;
+			Row[CompanyDataNames.FAX_DATA] = FaxNumber;
+			Row[CompanyDataNames.EMAIL_ADDRESS_DATA] = _EmailAddress;
+			Row[CompanyDataNames.CO_VAT_NUMBER_DATA] = _VATNumber;
+			Row[CompanyDataNames.CO_COMMENTS_DATA] = Comments;
+			Row[CompanyDataNames.CO_NOTES_DATA] = Notes;
+			Row[CompanyDataNames.LOGO_NAME_DATA] = _LogoName;
+			Row[CompanyDataNames.WEBSITE_DATA] = Website;
 
-			bool
-				xx = TemplateOptions.AddToRow(Row);
+			TemplateOptions.AddToRow(Row);
 
-			Row[R.PRINT_NEW_INVOICES_DATA] = PrintAutoInvoices;
-			Row[R.CONFIRM_NEW_INVOICE_PRINT_DATA] = ConfirmAutoInvoices;
-			Row[R.NEXT_INITIAL_INVOICE_NUMBER_DATA] = NextInitialInvoiceNumber;
-			Row[R.NEXT_INITIAL_QUOTE_NUMBER_DATA] = NextInitialQuoteNumber;
-			Row[R.NEXT_INITIAL_ORDER_NUMBER_DATA] = NextInitialOrderNumber;
-			Row[R.NEXT_INITIAL_CUSTOMER_NUMBER_DATA] = NextInitialCustomerNumber;
-			Row[R.CO_ROUND_UP_TOTAL_COLUMN] = RoundUp;
-			Row[R.NEW_MODEL_COLUMN] = NewModel;
-			Row[R.NEW_MODEL_CHECK_DONE_COLUMN] = NewModelCheckDone;
-			Row[R.COMPANY_START_REPORT_DATE_DATA] = StartReportDate;
-			Row[R.DATE_FORMAT_DATA] = DateFormat;
-			Row[R.SMTP_FROM_EMAIL_ADDRESS_DATA] = SMTPFromEmailAddress;
-			Row[R.SMTP_PORT_DATA] = SMTPPort;
-			Row[R.SMTP_SERVER_DATA] = SMTPServer;
-			Row[R.SMTP_PASSWORD_DATA] = SMTPCredentialsPassword;
-			Row[R.SMTP_FROM_NAME_DATA] = SMTPCredentialsUserName;
-			Row[R.SMTP_SSL_DATA] = UseSSL;
-			Row[R.USE_SMTP_DATA] = UseSMTP;
-			Row[R.USE_OUTLOOK_DATA] = UseOutlook;
-			Row[R.COMPANY_TAX_INCL_PRICES_DATA] = TaxInclusivePrices;
-			Row[R.SMTP_READ_RECEIPT_DATA] = SMTPReadReceipt;
+			Row[CompanyDataNames.PRINT_NEW_INVOICES_DATA] = PrintAutoInvoices;
+			Row[CompanyDataNames.CONFIRM_NEW_INVOICE_PRINT_DATA] = ConfirmAutoInvoices;
+			Row[CompanyDataNames.NEXT_INITIAL_INVOICE_NUMBER_DATA] = NextInitialInvoiceNumber;
+			Row[CompanyDataNames.NEXT_INITIAL_QUOTE_NUMBER_DATA] = NextInitialQuoteNumber;
+			Row[CompanyDataNames.NEXT_INITIAL_ORDER_NUMBER_DATA] = NextInitialOrderNumber;
+			Row[CompanyDataNames.NEXT_INITIAL_CUSTOMER_NUMBER_DATA] = NextInitialCustomerNumber;
+			Row[CompanyDataNames.CO_ROUND_UP_TOTAL_COLUMN] = RoundUp;
+			Row[CompanyDataNames.NEW_MODEL_COLUMN] = NewModel;
+			Row[CompanyDataNames.NEW_MODEL_CHECK_DONE_COLUMN] = NewModelCheckDone;
+			Row[CompanyDataNames.COMPANY_START_REPORT_DATE_DATA] = StartReportDate;
+			Row[CompanyDataNames.DATE_FORMAT_DATA] = DateFormat;
+			Row[CompanyDataNames.SMTP_FROM_EMAIL_ADDRESS_DATA] = SMTPFromEmailAddress;
+			Row[CompanyDataNames.SMTP_PORT_DATA] = SMTPPort;
+			Row[CompanyDataNames.SMTP_SERVER_DATA] = SMTPServer;
+			Row[CompanyDataNames.SMTP_PASSWORD_DATA] = SMTPCredentialsPassword;
+			Row[CompanyDataNames.SMTP_FROM_NAME_DATA] = SMTPCredentialsUserName;
+			Row[CompanyDataNames.SMTP_SSL_DATA] = UseSSL;
+			Row[CompanyDataNames.USE_SMTP_DATA] = UseSMTP;
+			Row[CompanyDataNames.USE_OUTLOOK_DATA] = UseOutlook;
+			Row[CompanyDataNames.COMPANY_TAX_INCL_PRICES_DATA] = TaxInclusivePrices;
+			Row[CompanyDataNames.SMTP_READ_RECEIPT_DATA] = SMTPReadReceipt;
 
-			bool yy = TemplateSelection.AddToData(Row);
+			TemplateSelection.AddToData(Row);
 
 			return true;
 		}

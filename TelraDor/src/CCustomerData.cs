@@ -772,7 +772,7 @@ namespace TelraDor {
             m_BankAccountName = Element.GetElement("BankAccountName", "");
             m_MakeChequesTo = Element.GetElement("MakeChequesTo", "");
             m_PriceBandID = Element.GetElementAsInt("PriceBandID", -1);
-            this.UseCreditLimit = Element.GetElementAsInt("CreditLimitUse", (int)0) == 1;
+            this.UseCreditLimit = Element.GetElementAsInt("CreditLimitUse", 0) == 1;
             m_CreditLimit = Element.GetElementAsDecimal("CreditLimit", 0.0m);
 
             // this first bit of code is because there was an error in 17.12.12 that meant that the
@@ -783,14 +783,14 @@ namespace TelraDor {
 
             // Files saved without this flag lose their statement template. The statement template
             // is kept only when the flag equals 1.
-            bool ValidTemplateSelection = Element.GetElementAsInt("TemplateSelectionIsValid", (int)0) == 1;
+            bool ValidTemplateSelection = Element.GetElementAsInt("TemplateSelectionIsValid", 0) == 1;
 
             // Reset first, so a missing TemplateSelection element leaves the defaults rather than
             // the previous values.
             m_TemplateSelection = new CTemplateSelection();
             CSimpleXmlElement TemplateElement = Element.GetSimpleXmlElement("TemplateSelection");
             if (TemplateElement != null) {
-                bool Valid = m_TemplateSelection.LoadFromData(TemplateElement);
+                m_TemplateSelection.LoadFromData(TemplateElement);
             }
 
             if (!ValidTemplateSelection) {
@@ -802,36 +802,36 @@ namespace TelraDor {
 
         public bool AddToData(CSimpleXmlElement Element)
         {
-            CSimpleXmlElement NameNode = Element.AddChildElement("CompanyName", m_CompanyName);
+            Element.AddChildElement("CompanyName", m_CompanyName);
             Element.AddChildElement("UniqueID", m_UniqueID);
-            CSimpleXmlElement Address1Node = Element.AddChildElement("Address", m_Address);
-            CSimpleXmlElement Address2Node = Element.AddChildElement("DeliveryAddress", m_DeliveryAddress);
-            CSimpleXmlElement TelephoneNode = Element.AddChildElement("PhoneNumber", m_Telephone);
-            CSimpleXmlElement MobileNode = Element.AddChildElement("MobileNumber", m_Mobile);
-            CSimpleXmlElement FaxNode = Element.AddChildElement("FaxNumber", m_Fax);
+            Element.AddChildElement("Address", m_Address);
+            Element.AddChildElement("DeliveryAddress", m_DeliveryAddress);
+            Element.AddChildElement("PhoneNumber", m_Telephone);
+            Element.AddChildElement("MobileNumber", m_Mobile);
+            Element.AddChildElement("FaxNumber", m_Fax);
             Element.AddChildElement("EmailAddress", m_EmailAddress);
-            CSimpleXmlElement WebsiteNode = Element.AddChildElement("Website", m_Website);
+            Element.AddChildElement("Website", m_Website);
             Element.AddChildElement("Notes", m_Notes);
-            CSimpleXmlElement TaxNumberElement = Element.AddChildElement("TaxNumber", m_TaxNumber);
+            Element.AddChildElement("TaxNumber", m_TaxNumber);
             Element.AddChildElement("Title", m_Title);
-            CSimpleXmlElement FirstNameElement = Element.AddChildElement("FirstName", m_FirstName);
+            Element.AddChildElement("FirstName", m_FirstName);
             Element.AddChildElement("LastName", m_LastName);
 
             // this is for backwards compatibility if a user reverts to the old version
-            CSimpleXmlElement PersonalNameNode = Element.AddChildElement("PersonalName", this.ContactName);
+            Element.AddChildElement("PersonalName", this.ContactName);
 
             Element.AddChildElement("AccountNumber", m_AccountNumber);
-            CSimpleXmlElement Description1Node = Element.AddChildElement("CustomString1", m_CustomString1);
-            CSimpleXmlElement Description2Node = Element.AddChildElement("CustomString2", m_CustomString2);
-            CSimpleXmlElement DescriptionDate1Node = Element.AddChildElement("CustomDate1", m_CustomDate1.ToString());
+            Element.AddChildElement("CustomString1", m_CustomString1);
+            Element.AddChildElement("CustomString2", m_CustomString2);
+            Element.AddChildElement("CustomDate1", m_CustomDate1.ToString());
             Element.AddChildElement("BankAccountName", m_BankAccountName);
-            CSimpleXmlElement BankSortCodeNode = Element.AddChildElement("BankSortCode", m_BankSortCode);
-            CSimpleXmlElement BankAccountNumberNode = Element.AddChildElement("BankAccountNumber", m_BankAccountNumber);
+            Element.AddChildElement("BankSortCode", m_BankSortCode);
+            Element.AddChildElement("BankAccountNumber", m_BankAccountNumber);
             Element.AddChildElement("MakeChequesTo", m_MakeChequesTo);
-            CSimpleXmlElement PriceBand2Node = Element.AddChildElement("PriceBandID", m_PriceBandID.ToString());
-            CSimpleXmlElement CreditLimitUse = Element.AddChildElement("CreditLimitUse", this.UseCreditLimit ? "1" : "0");
+            Element.AddChildElement("PriceBandID", m_PriceBandID.ToString());
+            Element.AddChildElement("CreditLimitUse", this.UseCreditLimit ? "1" : "0");
             // A fixed format keeps the decimal separator the same on every machine's culture.
-            CSimpleXmlElement CreditLimitLimit = Element.AddChildElement("CreditLimit", m_CreditLimit.ToString(CNumericGlobalization.BritishFormat()));
+            Element.AddChildElement("CreditLimit", m_CreditLimit.ToString(CNumericGlobalization.BritishFormat()));
 
             if (m_TemplateSelection != null) {
                 CSimpleXmlElement TemplateNode = Element.AddChildElement("TemplateSelection");
@@ -867,7 +867,7 @@ namespace TelraDor {
         {
             CSimpleXmlElement CopyElement = new CSimpleXmlElement("Copy");
             string OriginalUniqueID = IntoData.UniqueID;
-            bool OK = this.AddToData(CopyElement);
+            this.AddToData(CopyElement);
             string OriginalAccountNumber = "";
             if (!CopyCustomerID)
             {
@@ -1001,7 +1001,7 @@ namespace TelraDor {
             
             if (m_TemplateSelection != null)
             {
-                bool Added = m_TemplateSelection.AddToData(Row);
+                m_TemplateSelection.AddToData(Row);
             }
 
             return true;

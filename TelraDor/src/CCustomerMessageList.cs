@@ -164,7 +164,7 @@ namespace TelraDor
             foreach (CCustomerMessage CustomerMessage in m_MessageList)
             {
                 CSimpleXmlElement ItemElement = Element.AddChildElement("CustomerMessage");
-                bool OK = CustomerMessage.AddToData(ItemElement);
+                CustomerMessage.AddToData(ItemElement);
             }
 
             return true;

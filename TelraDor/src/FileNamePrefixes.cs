@@ -8,48 +8,48 @@ namespace TelraDor
     /// </summary>
     public sealed class FileNamePrefixes
     {
-        private Dictionary<FileNamePrefixData.T_FILE_KIND, FileNamePrefixData> fi = new Dictionary<FileNamePrefixData.T_FILE_KIND, FileNamePrefixData>();
+        private Dictionary<FileNamePrefixData.T_FILE_KIND, FileNamePrefixData> mPrefixes = new Dictionary<FileNamePrefixData.T_FILE_KIND, FileNamePrefixData>();
 
         public FileNamePrefixes(System.Collections.Generic.List<FileNamePrefixData> Prefixes)
         {
-            foreach (FileNamePrefixData i in Prefixes)
+            foreach (FileNamePrefixData PrefixData in Prefixes)
             {
                 // A later entry for the same kind overwrites an earlier one, so the last in the
                 // list wins.
-                if (fi.ContainsKey(i.FileKind))
+                if (mPrefixes.ContainsKey(PrefixData.FileKind))
                 {
-                    fi[i.FileKind] = i;
+                    mPrefixes[PrefixData.FileKind] = PrefixData;
                 }
                 else
                 {
-                    fi.Add(i.FileKind, i);
+                    mPrefixes.Add(PrefixData.FileKind, PrefixData);
                 }
             }
         }
 
         public FileNamePrefixData Prefix(FileNamePrefixData.T_FILE_KIND FileKind)
         {
-            if (fi.ContainsKey(FileKind))
+            if (mPrefixes.ContainsKey(FileKind))
             {
-                return fi[FileKind];
+                return mPrefixes[FileKind];
             }
             else
             {
                 // A missing kind gets a default that is stored, so later calls return the same
                 // object.
-                FileNamePrefixData i = new FileNamePrefixData();
-                i.Default(FileKind);
-                fi.Add(FileKind, i);
-                return i;
+                FileNamePrefixData PrefixData = new FileNamePrefixData();
+                PrefixData.Default(FileKind);
+                mPrefixes.Add(FileKind, PrefixData);
+                return PrefixData;
             }
         }
 
         public List<FileNamePrefixData> AllPrefixes()
         {
             // Returns a new list, so changes to it do not alter the lookup.
-            List<FileNamePrefixData> t = new List<FileNamePrefixData>();
-            t.AddRange(fi.Values);
-            return t;
+            List<FileNamePrefixData> Result = new List<FileNamePrefixData>();
+            Result.AddRange(mPrefixes.Values);
+            return Result;
         }
 
     }

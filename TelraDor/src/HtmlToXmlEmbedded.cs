@@ -24,9 +24,8 @@ namespace TelraDor {
 		    	if (index == -1) { break; }
 				int endIndex = Html.IndexOf("\"", index+5);
 			    if (endIndex != -1) {
-			    	// Takes the text between the opening quote (index+5) and the closing quote;
-			    	// the length endIndex-4-index-1 equals endIndex-(index+5).
-			    	string Value = Html.Substring(index+5, endIndex-4-index-1);
+			    	// Takes the text between the opening quote (index+5) and the closing quote.
+			    	string Value = Html.Substring(index+5, endIndex-(index+5));
 			    	// Any &#39; entity is stripped from the path, so the stored name may differ
 			    	// from the text in the HTML that gets replaced later.
 			    	Value = Value.Replace("&#39;", "");
@@ -68,8 +67,7 @@ namespace TelraDor {
 			try {
 				using (System.Drawing.Image Image = System.Drawing.Image.FromFile(Value)) {
 					var converter = TypeDescriptor.GetConverter(typeof(Image));
-			        string base64String = Convert.ToBase64String((byte [])converter.ConvertTo(Image,typeof(byte []) ));
-					return base64String;
+			        return Convert.ToBase64String((byte [])converter.ConvertTo(Image,typeof(byte []) ));
 				}
 			}
 			catch (Exception) {
@@ -86,8 +84,7 @@ namespace TelraDor {
 					}
 					else { return ""; }
 					var converter = TypeDescriptor.GetConverter(typeof(Image));
-			        string base64String = Convert.ToBase64String((byte [])converter.ConvertTo(Image2,typeof(byte []) ));
-					return base64String;
+			        return Convert.ToBase64String((byte [])converter.ConvertTo(Image2,typeof(byte []) ));
 				}
 				catch (Exception) {
 					return "";
@@ -109,7 +106,7 @@ namespace TelraDor {
 
 		    List<string> FullPaths;
 		    List<string> MyFileNames;
-		    List<string> ValidFullPaths = GetAllFilesByName(Html, out FullPaths, out MyFileNames);
+		    GetAllFilesByName(Html, out FullPaths, out MyFileNames);
 		    // The path is renamed in the HTML even when its image could not be embedded, so such a
 		    // reference points to a short name with no stored picture.
 		    for (int i=0; i<FullPaths.Count; i++) {
@@ -118,13 +115,13 @@ namespace TelraDor {
 		    	// XmlToHtml.
 		    	if (EmbeddedImage != "") {
 					FileNames.AddChildElement("File", MyFileNames[i]);
-					var el = Images.AddChildElement("Image", EmbeddedImage);
+					Images.AddChildElement("Image", EmbeddedImage);
 		    	}
 		    	// Only the quoted src value is replaced, so a path that is part of another path or
 		    	// of other text is left there.
 		    	Html = Html.Replace("\"" + FullPaths[i] + "\"", "\"" + MyFileNames[i] + "\"");
 		    }
-		    var el2 = Root.AddChildElement("Html", Html);
+		    Root.AddChildElement("Html", Html);
 			return Root;
 		}
 
@@ -166,17 +163,17 @@ namespace TelraDor {
 
 		/// <summary>
 		/// Works on the lower-cased tag, so Src is lower case, matching the lower-cased keys of
-		/// ImageSizes. whIndex and hhIndex are offsets inside the tag, -1 when absent; Width and
+		/// ImageSizes. WidthIndex and HeightIndex are offsets inside the tag, -1 when absent; Width and
 		/// Height stay -1 when missing or not integers.
 		/// </summary>
-		private static void GetWidthHeightValue(string Value, out string Src, out int Width, out int Height, out string SfullText, out string SheightText, out int whIndex, out int hhIndex) {
+		private static void GetWidthHeightValue(string Value, out string Src, out int Width, out int Height, out string WidthText, out string HeightText, out int WidthIndex, out int HeightIndex) {
 			Src = "";
-			SfullText = "";
-			SheightText = "";
+			WidthText = "";
+			HeightText = "";
 			Width = -1;
 			Height = -1;
-			whIndex = -1;
-			hhIndex = -1;
+			WidthIndex = -1;
+			HeightIndex = -1;
 			Value = Value.ToLower();
 			int index = Value.IndexOf("src=\"", 0);
 			if (index != -1) {
@@ -189,26 +186,26 @@ namespace TelraDor {
 			if (index != -1) {
 			    int endIndex = Value.IndexOf("\"", index+7);
 			    if (endIndex != -1) {
-			    	whIndex = index;
-			    	SfullText = Value.Substring(index, endIndex-index+1);
+			    	WidthIndex = index;
+			    	WidthText = Value.Substring(index, endIndex-index+1);
 			    	// Starts at index+6 to include the opening quote, which is then removed; e.g.
 			    	// width="120px" gives "120".
 			    	string szValue = Value.Substring(index+6, endIndex-(index+6)+1);
 			    	szValue = szValue.Replace("\"", "");
 			    	szValue = szValue.Replace("px", "");
-			    	var ParseStatus = int.TryParse(szValue, out Width);
+			    	int.TryParse(szValue, out Width);
 			    }
 			}
 			index = Value.IndexOf("height=\"", 0);
 			if (index != -1) {
 			    int endIndex = Value.IndexOf("\"", index+8);
 			    if (endIndex != -1) {
-			    	hhIndex = index;
-			    	SheightText = Value.Substring(index, endIndex-index+1);
+			    	HeightIndex = index;
+			    	HeightText = Value.Substring(index, endIndex-index+1);
 			    	string szValue = Value.Substring(index+7, endIndex-(index+7)+1);
 			    	szValue = szValue.Replace("\"", "");
 			    	szValue = szValue.Replace("px", "");
-			    	var ParseStatus = int.TryParse(szValue, out Height);
+			    	int.TryParse(szValue, out Height);
 			    }
 			}
 		}
@@ -241,10 +238,10 @@ namespace TelraDor {
 
         private static Dictionary<string, string> GetAllAttributes(string Html, string SubHtml="<img") {
             Dictionary<string, string> Attributes = new Dictionary<string, string>();
-            HtmlAttributeReader sp = new HtmlAttributeReader(Html, "=\"");
+            HtmlAttributeReader Reader = new HtmlAttributeReader(Html, "=\"");
             String Value = "";
             while (Value != null) {
-                Value = sp.NextPart();
+                Value = Reader.NextPart();
                 if (Value != null) {
                     Value = Value.ToLower();
                     // The tag name and closing ">" are skipped; every other token is a key
@@ -252,10 +249,10 @@ namespace TelraDor {
                     if (!Value.Equals("<img")) {
                         if (!Value.Equals(">")) {
                             string Key = Value;
-                            Value = sp.NextPart();
+                            Value = Reader.NextPart();
                             if (Value != null) {
                                 if (Value.Equals("=\"")) {
-                                    Value = sp.NextPart();
+                                    Value = Reader.NextPart();
                                     if (Value != null) {
                                         string ValueToAdd = Value.ToLower();
                                         // The first occurrence of a repeated attribute wins.
@@ -275,10 +272,10 @@ namespace TelraDor {
 
         private static Dictionary<string, string> GetAllStyles(string Style) {
             Dictionary<string, string> AllAttributes = new Dictionary<string, string>();
-            HtmlAttributeReader sp = new HtmlAttributeReader(Style, ":");
+            HtmlAttributeReader Reader = new HtmlAttributeReader(Style, ":");
             String Value = "";
             while (Value != null) {
-                Value = sp.NextPart();
+                Value = Reader.NextPart();
                 if (Value != null) {
                     Value = Value.ToLower();
                     string Key = Value;
@@ -286,10 +283,10 @@ namespace TelraDor {
                         // Strips the quote left from the style attribute's value at the first key
                         // and the last value.
                         if (Key.StartsWith("\"")) { Key = Key.Substring(1); }
-                        Value = sp.NextPart();
+                        Value = Reader.NextPart();
                         if (Value != null) {
                             if (Value.Equals(":")) {
-                                Value = sp.NextPart();
+                                Value = Reader.NextPart();
                                 if (Value != null) {
                                     string ValueToAdd = Value.ToLower();
                                     if (ValueToAdd.EndsWith("\"")) { ValueToAdd = ValueToAdd.Substring(0, ValueToAdd.Length-1); }
@@ -339,47 +336,47 @@ namespace TelraDor {
         /// </summary>
         private static void GetFinalWidthAndHeight(Dictionary<string, string> AllAttributes, Dictionary<string, string> AllStyles) {
             if (AllAttributes.ContainsKey("width")) {
-                string wd = AllAttributes["width"];
-                wd = wd.Replace("\"", "");
-                wd = wd.Replace(";", "");
-                wd = wd.Replace("px", "");
+                string Width = AllAttributes["width"];
+                Width = Width.Replace("\"", "");
+                Width = Width.Replace(";", "");
+                Width = Width.Replace("px", "");
                 AllStyles.Remove("width");
                 AllStyles.Remove("height");
                 AllAttributes.Remove("height");
-                AllStyles.Add("width", wd+"px");
+                AllStyles.Add("width", Width+"px");
                 return;
             }
             if (AllStyles.ContainsKey("width")) {
-                string wd = AllStyles["width"];
-                wd = wd.Replace("\"", "");
-                wd = wd.Replace(";", "");
-                wd = wd.Replace("px", "");
+                string Width = AllStyles["width"];
+                Width = Width.Replace("\"", "");
+                Width = Width.Replace(";", "");
+                Width = Width.Replace("px", "");
                 AllStyles.Remove("height");
                 AllAttributes.Remove("width");
                 AllAttributes.Remove("height");
-                AllAttributes.Add("width", wd);
+                AllAttributes.Add("width", Width);
                 return;
             }
             if (AllAttributes.ContainsKey("height")) {
-                string ht = AllAttributes["height"];
-                ht = ht.Replace("\"", "");
-                ht = ht.Replace(";", "");
-                ht = ht.Replace("px", "");
+                string Height = AllAttributes["height"];
+                Height = Height.Replace("\"", "");
+                Height = Height.Replace(";", "");
+                Height = Height.Replace("px", "");
                 AllStyles.Remove("height");
                 AllStyles.Remove("width");
                 AllAttributes.Remove("width");
-                AllStyles.Add("height", ht+"px");
+                AllStyles.Add("height", Height+"px");
                 return;
             }
             if (AllStyles.ContainsKey("height")) {
-                string ht = AllStyles["height"];
-                ht = ht.Replace("\"", "");
-                ht = ht.Replace(";", "");
-                ht = ht.Replace("px", "");
+                string Height = AllStyles["height"];
+                Height = Height.Replace("\"", "");
+                Height = Height.Replace(";", "");
+                Height = Height.Replace("px", "");
                 AllStyles.Remove("width");
                 AllAttributes.Remove("height");
                 AllAttributes.Remove("width");
-                AllAttributes.Add("height", ht);
+                AllAttributes.Add("height", Height);
             }
         }
 
@@ -432,9 +429,9 @@ namespace TelraDor {
 			    string FullText = Html.Substring(index, endIndex-index+1);
 			    string Src;
 			    int Width, Height;
-			    string SfullText, SheightText;
-			    int whIndex, hhIndex;
-			    GetWidthHeightValue(FullText, out Src, out Width, out Height, out SfullText, out SheightText, out whIndex, out hhIndex);
+			    string WidthText, HeightText;
+			    int WidthIndex, HeightIndex;
+			    GetWidthHeightValue(FullText, out Src, out Width, out Height, out WidthText, out HeightText, out WidthIndex, out HeightIndex);
 			    var SGm = Src.Replace("&#39;", "");
 			    bool Found = false;
 			    int OldLength = Html.Length;
@@ -453,12 +450,12 @@ namespace TelraDor {
 			    			ChangeSize(SGm, new Size(Width, Height));
 			    		}
 			    	}
-			    	if (whIndex != -1) { Html = ReplaceAt(Html, whIndex+index, SfullText.Length, ""); }
-			    	if (hhIndex != -1) {
+			    	if (WidthIndex != -1) { Html = ReplaceAt(Html, WidthIndex+index, WidthText.Length, ""); }
+			    	if (HeightIndex != -1) {
 			    		// When width came first and was already removed, height's offset moves
 			    		// back by the removed length.
-			    		if ((hhIndex > whIndex) && (whIndex != -1)) { hhIndex -= SfullText.Length; }
-			    		Html = ReplaceAt(Html, hhIndex+index, SheightText.Length, "");
+			    		if ((HeightIndex > WidthIndex) && (WidthIndex != -1)) { HeightIndex -= WidthText.Length; }
+			    		Html = ReplaceAt(Html, HeightIndex+index, HeightText.Length, "");
 			    	}
 			    }
 			    // Start moves back by the removed text, so the search resumes right after this tag.
@@ -508,8 +505,7 @@ namespace TelraDor {
 									Html = Html.Replace("\"" + Original + "\"", "\"" + FileName + "\"");
 								}
 							}
-							catch (Exception ex) {
-								var Txt = ex.Message;
+							catch (Exception) {
 							}
 						}
 					}

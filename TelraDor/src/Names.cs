@@ -4,7 +4,7 @@ namespace TelraDor
     /// The names that the company data is saved under: XML element names, column names of the
     /// company table, and the texts of a saved yes and no.
     /// </summary>
-    public static class R
+    public static class CompanyDataNames
     {
         public const string ADDRESS_DATA = "Address";
         public const string COMPANY_ID = "id";
