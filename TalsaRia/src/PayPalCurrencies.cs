@@ -22,11 +22,11 @@ namespace TalsaRia
             PayPalCurrency myCurrency = null;
             // Returns the first entry whose code contains "GBP", or null when none does; the list
             // order decides which match wins.
-            foreach (PayPalCurrency myUC in Currencies())
+            foreach (PayPalCurrency thisCurrency in Currencies())
             {
-                if (myUC.Code.Contains("GBP"))
+                if (thisCurrency.Code.Contains("GBP"))
                 {
-                    myCurrency = myUC;
+                    myCurrency = thisCurrency;
                     break;
                 }
             }
@@ -37,11 +37,11 @@ namespace TalsaRia
         public static PayPalCurrency EuroCurrency()
         {
             PayPalCurrency myCurrency = null;
-            foreach (PayPalCurrency myUC in Currencies())
+            foreach (PayPalCurrency thisCurrency in Currencies())
             {
-                if (myUC.Code.Contains("EUR"))
+                if (thisCurrency.Code.Contains("EUR"))
                 {
-                    myCurrency = myUC;
+                    myCurrency = thisCurrency;
                     break;
                 }
             }
@@ -52,11 +52,11 @@ namespace TalsaRia
         public static PayPalCurrency USCurrency()
         {
             PayPalCurrency myCurrency = null;
-            foreach (PayPalCurrency myUC in Currencies())
+            foreach (PayPalCurrency thisCurrency in Currencies())
             {
-                if (myUC.Code.Contains("USD"))
+                if (thisCurrency.Code.Contains("USD"))
                 {
-                    myCurrency = myUC;
+                    myCurrency = thisCurrency;
                     break;
                 }
             }
