@@ -105,8 +105,8 @@ namespace ValnoLio
 
         public void Save(CSimpleXmlElement Element)
         {
-            CSimpleXmlElement UniqueIDElement = Element.AddChildElement("UniqueID", UniqueID);
-            CSimpleXmlElement VersionElement = Element.AddChildElement("Version", Version.ToString());
+            Element.AddChildElement("UniqueID", UniqueID);
+            Element.AddChildElement("Version", Version.ToString());
 
             CSimpleXmlElement OptionsElement = Element.AddChildElement("Options");
             Options.AddToData(OptionsElement);

@@ -4,9 +4,9 @@ namespace App.Messages
     /// Gives the hidden string with the given number as a neutral placeholder made from the
     /// number alone.
     /// </summary>
-    internal static class c
+    internal static class HiddenStrings
     {
-        internal static string ci(int number)
+        internal static string Get(int number)
         {
             return "S" + number;
         }
