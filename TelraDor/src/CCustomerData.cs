@@ -413,7 +413,7 @@ namespace TelraDor {
             }
 
             CCustomerData p = obj as CCustomerData;
-            if ((object)p == null)
+            if (p == null)
             {
                 return false;
             }
