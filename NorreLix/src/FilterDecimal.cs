@@ -117,16 +117,16 @@ namespace NorreLix
             Object O = Data.DataForName(DataName);
             bool ProcessedData = false;
 
-            decimal o = 0.0m;
+            decimal DataValue = 0.0m;
             if (O is decimal)
             {
-                o = ((decimal)O);
+                DataValue = ((decimal)O);
                 ProcessedData = true;
             }
             else if (O is Int32)
             {
                 // Int32 widens to decimal without loss, so 7 compares equal to a threshold of 7.0.
-                o = (decimal)((Int32)O);
+                DataValue = (decimal)((Int32)O);
                 ProcessedData = true;
             }
 
@@ -135,29 +135,29 @@ namespace NorreLix
                 switch (Condition)
                 {
                     case T_DECIMAL_CONDITION.IS_EQUAL:
-                        Result = (Value == o);
+                        Result = (Value == DataValue);
                         break;
 
                     case T_DECIMAL_CONDITION.IS_NOT_EQUAL:
-                        Result = (Value != o);
+                        Result = (Value != DataValue);
                         break;
 
                     case T_DECIMAL_CONDITION.IS_GREATER_THAN:
                         // The column value is on the left side here, so IS_GREATER_THAN with Value
                         // 10 passes 12 and rejects 10.
-                        Result = (o > Value);
+                        Result = (DataValue > Value);
                         break;
 
                     case T_DECIMAL_CONDITION.IS_GREATER_THAN_OR_EQUAL:
-                        Result = (o >= Value);
+                        Result = (DataValue >= Value);
                         break;
 
                     case T_DECIMAL_CONDITION.IS_LESS_THAN:
-                        Result = (o < Value);
+                        Result = (DataValue < Value);
                         break;
 
                     case T_DECIMAL_CONDITION.IS_LESS_THAN_OR_EQUAL:
-                        Result = (o <= Value);
+                        Result = (DataValue <= Value);
                         break;
                 }
             }
@@ -209,7 +209,7 @@ namespace NorreLix
         protected override void SaveData(CSimpleXmlElement Element)
         {
             Element.AddChildElement("Value", CNumericGlobalization.DecimalToInvariantString(Value));
-            CSimpleXmlElement TheNewElement = Element.AddChildElement("Condition", (ConditionToString(Condition)));
+            Element.AddChildElement("Condition", (ConditionToString(Condition)));
         }
 
         /// <summary>

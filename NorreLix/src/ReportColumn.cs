@@ -6,7 +6,7 @@ namespace NorreLix
 
     using PelviMexUtilities;
 
-    using A = PelviMexInvoicingImportExport.Properties;
+    using Properties = PelviMexInvoicingImportExport.Properties;
 
     /// <summary>
     /// 18/04/2012
@@ -566,15 +566,15 @@ namespace NorreLix
             {
                 // NONE is the starting value, so any sort value other than ASC or DESC shows the
                 // NONE text.
-                string RetStr = A.Resources.NONE;
+                string RetStr = Properties.Resources.NONE;
 
                 if (this.SortDirection == T_SORT_DIRECTION.ASC)
                 {
-                    RetStr = A.Resources.ASC;
+                    RetStr = Properties.Resources.ASC;
                 }
                 else if(this.SortDirection == T_SORT_DIRECTION.DESC)
                 {
-                    RetStr = A.Resources.DES;
+                    RetStr = Properties.Resources.DES;
                 }
 
                 return RetStr;
@@ -591,15 +591,15 @@ namespace NorreLix
             {
                 // LEFT is the starting value, so any alignment other than CENTRE or RIGHT shows
                 // the left text.
-                string RetStr = A.Resources.ALIGN_LEFT;
+                string RetStr = Properties.Resources.ALIGN_LEFT;
 
                 if (this.Align == T_HORIZONTAL_ALIGNMENT.CENTRE)
                 {
-                    RetStr = A.Resources.ALIGN_CENTRE;
+                    RetStr = Properties.Resources.ALIGN_CENTRE;
                 }
                 else if (this.Align == T_HORIZONTAL_ALIGNMENT.RIGHT)
                 {
-                    RetStr = A.Resources.ALIGN_RIGHT;
+                    RetStr = Properties.Resources.ALIGN_RIGHT;
                 }
 
                 return RetStr;
@@ -618,15 +618,15 @@ namespace NorreLix
             // enum, gives the unknown text.
             if (T_SORT_DIRECTION.ASC == Sort)
             {
-                return A.Resources.T_SOURCE_ASC;
+                return Properties.Resources.T_SOURCE_ASC;
             }
             else if (T_SORT_DIRECTION.DESC == Sort)
             {
-                return A.Resources.T_SORT_DIRECTION_DESC;
+                return Properties.Resources.T_SORT_DIRECTION_DESC;
             }
             else
             {
-                return A.Resources.T_UNKNOWN;
+                return Properties.Resources.T_UNKNOWN;
             }
         }
 
@@ -643,11 +643,11 @@ namespace NorreLix
             // A null argument throws NullReferenceException.
             Sort = Sort.ToUpper().Trim();
 
-            if (Sort.Equals(A.Resources.T_SOURCE_ASC))
+            if (Sort.Equals(Properties.Resources.T_SOURCE_ASC))
             {
                 return T_SORT_DIRECTION.ASC;
             }
-            else if (Sort.Equals(A.Resources.T_SORT_DIRECTION_DESC))
+            else if (Sort.Equals(Properties.Resources.T_SORT_DIRECTION_DESC))
             {
                 return T_SORT_DIRECTION.DESC;
             }
@@ -669,63 +669,63 @@ namespace NorreLix
             // falls through to the calculated text.
             if (T_SOURCE.CUSTOMER == Source)
             {
-                return A.Resources.T_SOURCE_CUSTOMER;
+                return Properties.Resources.T_SOURCE_CUSTOMER;
             }
             else if (T_SOURCE.CUSTOMER_STATEMENT == Source)
             {
-                return A.Resources.T_SOURCE_CUSTOMER_STATEMENT;
+                return Properties.Resources.T_SOURCE_CUSTOMER_STATEMENT;
             }
             else if (T_SOURCE.INVOICE == Source)
             {
-                return A.Resources.T_SOURCE_INVOICE;
+                return Properties.Resources.T_SOURCE_INVOICE;
             }
             else if (T_SOURCE.ORDER == Source)
             {
-                return A.Resources.T_SOURCE_ORDER;
+                return Properties.Resources.T_SOURCE_ORDER;
             }
             else if (T_SOURCE.PRODUCT == Source)
             {
-                return A.Resources.T_SOURCE_PRODUCT;
+                return Properties.Resources.T_SOURCE_PRODUCT;
             }
             else if (T_SOURCE.PRODUCT_COUNT == Source)
             {
-                return A.Resources.T_SOURCE_PRODUCT_COUNT;
+                return Properties.Resources.T_SOURCE_PRODUCT_COUNT;
             }
             else if (T_SOURCE.QUOTE == Source)
             {
-                return A.Resources.T_SOURCE_QUOTE;
+                return Properties.Resources.T_SOURCE_QUOTE;
             }
             else if (T_SOURCE.SUPPLIER == Source)
             {
-                return A.Resources.T_SOURCE_SUPPLIER;
+                return Properties.Resources.T_SOURCE_SUPPLIER;
             }
             else if (T_SOURCE.SALES_IN_MONTH == Source)
             {
-                return A.Resources.T_SOURCE_SALES_IN_MONTH;
+                return Properties.Resources.T_SOURCE_SALES_IN_MONTH;
             }
             else if (T_SOURCE.PAYMENTS_IN_MONTH == Source)
             {
-                return A.Resources.T_SOURCE_PAYMENTS_IN_MONTH;
+                return Properties.Resources.T_SOURCE_PAYMENTS_IN_MONTH;
             }
             else if (T_SOURCE.PAYMENT == Source)
             {
-                return A.Resources.T_SOURCE_PAYMENT;
+                return Properties.Resources.T_SOURCE_PAYMENT;
             }
             else if (T_SOURCE.INVOICE_ITEM == Source)
             {
-                return A.Resources.T_SOURCE_INVOICE_ITEM;
+                return Properties.Resources.T_SOURCE_INVOICE_ITEM;
             }
             else if (T_SOURCE.QUOTE_ITEM == Source)
             {
-                return A.Resources.T_SOURCE_QUOTE_ITEM;
+                return Properties.Resources.T_SOURCE_QUOTE_ITEM;
             }
             else if (T_SOURCE.ORDER_ITEM == Source)
             {
-                return A.Resources.T_SOURCE_ORDER_ITEM;
+                return Properties.Resources.T_SOURCE_ORDER_ITEM;
             }
             else
             {
-                return A.Resources.T_SOURCE_CALCULATED;
+                return Properties.Resources.T_SOURCE_CALCULATED;
             }
         }
 
@@ -741,59 +741,59 @@ namespace NorreLix
             // NullReferenceException.
             Source = Source.ToUpper().Trim();
 
-            if (Source.Equals(A.Resources.T_SOURCE_CUSTOMER))
+            if (Source.Equals(Properties.Resources.T_SOURCE_CUSTOMER))
             {
                 return T_SOURCE.CUSTOMER;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_CUSTOMER_STATEMENT))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_CUSTOMER_STATEMENT))
             {
                 return T_SOURCE.CUSTOMER_STATEMENT;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_INVOICE))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_INVOICE))
             {
                 return T_SOURCE.INVOICE;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_ORDER))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_ORDER))
             {
                 return T_SOURCE.ORDER;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_PRODUCT))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_PRODUCT))
             {
                 return T_SOURCE.PRODUCT;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_PRODUCT_COUNT))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_PRODUCT_COUNT))
             {
                 return T_SOURCE.PRODUCT_COUNT;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_QUOTE))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_QUOTE))
             {
                 return T_SOURCE.QUOTE;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_SUPPLIER))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_SUPPLIER))
             {
                 return T_SOURCE.SUPPLIER;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_SALES_IN_MONTH))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_SALES_IN_MONTH))
             {
                 return T_SOURCE.SALES_IN_MONTH;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_PAYMENTS_IN_MONTH))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_PAYMENTS_IN_MONTH))
             {
                 return T_SOURCE.PAYMENTS_IN_MONTH;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_PAYMENT))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_PAYMENT))
             {
                 return T_SOURCE.PAYMENT;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_INVOICE_ITEM))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_INVOICE_ITEM))
             {
                 return T_SOURCE.INVOICE_ITEM;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_QUOTE_ITEM))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_QUOTE_ITEM))
             {
                 return T_SOURCE.QUOTE_ITEM;
             }
-            else if (Source.Equals(A.Resources.T_SOURCE_ORDER_ITEM))
+            else if (Source.Equals(Properties.Resources.T_SOURCE_ORDER_ITEM))
             {
                 return T_SOURCE.ORDER_ITEM;
             }
@@ -813,27 +813,27 @@ namespace NorreLix
             // TEXT, and any value cast from outside the enum, falls through to the text string.
             if (T_DATA_KIND.INT == Kind)
             {
-                return A.Resources.T_DATA_KIND_INT;
+                return Properties.Resources.T_DATA_KIND_INT;
             }
             else if (T_DATA_KIND.DATE == Kind)
             {
-                return A.Resources.T_DATA_KIND_DATE;
+                return Properties.Resources.T_DATA_KIND_DATE;
             }
             else if (T_DATA_KIND.FINANCIAL == Kind)
             {
-                return A.Resources.T_DATA_KIND_FINANCIAL;
+                return Properties.Resources.T_DATA_KIND_FINANCIAL;
             }
             else if (T_DATA_KIND.DECIMAL == Kind)
             {
-                return A.Resources.T_DATA_KIND_DECIMAL;
+                return Properties.Resources.T_DATA_KIND_DECIMAL;
             }
             else if (T_DATA_KIND.PAID == Kind)
             {
-                return A.Resources.T_DATA_KIND_PAID;
+                return Properties.Resources.T_DATA_KIND_PAID;
             }
             else
             {
-                return A.Resources.T_DATA_KIND_TEXT;
+                return Properties.Resources.T_DATA_KIND_TEXT;
             }
         }
 
@@ -848,23 +848,23 @@ namespace NorreLix
             // TEXT. A null argument throws NullReferenceException.
             Kind = Kind.ToUpper().Trim();
 
-            if (Kind.Equals(A.Resources.T_DATA_KIND_INT))
+            if (Kind.Equals(Properties.Resources.T_DATA_KIND_INT))
             {
                 return T_DATA_KIND.INT;
             }
-            else if (Kind.Equals(A.Resources.T_DATA_KIND_DATE))
+            else if (Kind.Equals(Properties.Resources.T_DATA_KIND_DATE))
             {
                 return T_DATA_KIND.DATE;
             }
-            else if (Kind.Equals(A.Resources.T_DATA_KIND_DECIMAL))
+            else if (Kind.Equals(Properties.Resources.T_DATA_KIND_DECIMAL))
             {
                 return T_DATA_KIND.DECIMAL;
             }
-            else if (Kind.Equals(A.Resources.T_DATA_KIND_FINANCIAL))
+            else if (Kind.Equals(Properties.Resources.T_DATA_KIND_FINANCIAL))
             {
                 return T_DATA_KIND.FINANCIAL;
             }
-            else if (Kind.Equals(A.Resources.T_DATA_KIND_PAID))
+            else if (Kind.Equals(Properties.Resources.T_DATA_KIND_PAID))
             {
                 return T_DATA_KIND.PAID;
             }
@@ -884,15 +884,15 @@ namespace NorreLix
             // LEFT, and any value cast from outside the enum, falls through to the left string.
             if (T_HORIZONTAL_ALIGNMENT.CENTRE == Align)
             {
-                return A.Resources.T_ALIGN_CENTRE;
+                return Properties.Resources.T_ALIGN_CENTRE;
             }
             else if (T_HORIZONTAL_ALIGNMENT.RIGHT == Align)
             {
-                return A.Resources.T_ALIGN_RIGHT;
+                return Properties.Resources.T_ALIGN_RIGHT;
             }
             else
             {
-                return A.Resources.T_ALIGN_LEFT;
+                return Properties.Resources.T_ALIGN_LEFT;
             }
         }
 
@@ -907,11 +907,11 @@ namespace NorreLix
             // LEFT. A null argument throws NullReferenceException.
             Align = Align.ToUpper().Trim();
 
-            if (Align.Equals(A.Resources.T_ALIGN_CENTRE))
+            if (Align.Equals(Properties.Resources.T_ALIGN_CENTRE))
             {
                 return T_HORIZONTAL_ALIGNMENT.CENTRE;
             }
-            else if (Align.Equals(A.Resources.T_ALIGN_RIGHT))
+            else if (Align.Equals(Properties.Resources.T_ALIGN_RIGHT))
             {
                 return T_HORIZONTAL_ALIGNMENT.RIGHT;
             }
@@ -930,29 +930,29 @@ namespace NorreLix
         {
             // These two resource strings are the text written for the GroupBy, Visible and
             // ShowTotal flags.
-            string Yes = A.Resources.XML_YES;
-            string No = A.Resources.XML_NO;
+            string Yes = Properties.Resources.XML_YES;
+            string No = Properties.Resources.XML_NO;
 
             // The children are written in a fixed order. Load looks each one up by element name,
             // so the order is not relied on when reading.
-            Element.AddChildElement(A.Resources.XML_DEFAULT_TITLE, DefaultTitle);
-            Element.AddChildElement(A.Resources.XML_TITLE, Title);
-            Element.AddChildElement(A.Resources.XML_DATA_NAME, DataName);
-            Element.AddChildElement(A.Resources.XML_SORT_DIRECTION, SortDirectionToString(SortDirection));
-            Element.AddChildElement(A.Resources.XML_GROUP_BY, GroupBy ? Yes : No);
-            Element.AddChildElement(A.Resources.XML_PREFERRED_PROPORTIONAL_WIDTH,
+            Element.AddChildElement(Properties.Resources.XML_DEFAULT_TITLE, DefaultTitle);
+            Element.AddChildElement(Properties.Resources.XML_TITLE, Title);
+            Element.AddChildElement(Properties.Resources.XML_DATA_NAME, DataName);
+            Element.AddChildElement(Properties.Resources.XML_SORT_DIRECTION, SortDirectionToString(SortDirection));
+            Element.AddChildElement(Properties.Resources.XML_GROUP_BY, GroupBy ? Yes : No);
+            Element.AddChildElement(Properties.Resources.XML_PREFERRED_PROPORTIONAL_WIDTH,
                                     PelviMexUtilities.CNumericGlobalization.DoubleToBritishString((double)PreferredProportionalWidth));
-            Element.AddChildElement(A.Resources.XML_DATA_KIND, DataKindToString(DataKind));
-            Element.AddChildElement(A.Resources.XML_ALIGN, HorizontalAlignToString(Align));
-            Element.AddChildElement(A.Resources.XML_VISIBLE, Visible ? Yes : No);
-            Element.AddChildElement(A.Resources.XML_SOURCE, SourceToString(Source));
-            Element.AddChildElement(A.Resources.XML_SHOW_TOTAL, ShowTotal ? Yes : No);
+            Element.AddChildElement(Properties.Resources.XML_DATA_KIND, DataKindToString(DataKind));
+            Element.AddChildElement(Properties.Resources.XML_ALIGN, HorizontalAlignToString(Align));
+            Element.AddChildElement(Properties.Resources.XML_VISIBLE, Visible ? Yes : No);
+            Element.AddChildElement(Properties.Resources.XML_SOURCE, SourceToString(Source));
+            Element.AddChildElement(Properties.Resources.XML_SHOW_TOTAL, ShowTotal ? Yes : No);
 
             // The filter element is written only when a criterion exists. Load treats its absence
             // as "no filter", so saving and loading stay in step.
             if (FilterCriterion != null)
             {
-                PelviMexUtilities.CSimpleXmlElement FilterElement = Element.AddChildElement(A.Resources.XML_FILTER);
+                PelviMexUtilities.CSimpleXmlElement FilterElement = Element.AddChildElement(Properties.Resources.XML_FILTER);
                 FilterCriterion.Save(FilterElement);
             }
         }
@@ -964,18 +964,18 @@ namespace NorreLix
         /// <param name="Element"></param>
         public void Load(PelviMexUtilities.CSimpleXmlElement Element)
         {
-            DefaultTitle = Element.GetElement(A.Resources.XML_DEFAULT_TITLE, "");
-            Title = Element.GetElement(A.Resources.XML_TITLE, "");
-            DataName = Element.GetElement(A.Resources.XML_DATA_NAME, "");
+            DefaultTitle = Element.GetElement(Properties.Resources.XML_DEFAULT_TITLE, "");
+            Title = Element.GetElement(Properties.Resources.XML_TITLE, "");
+            DataName = Element.GetElement(Properties.Resources.XML_DATA_NAME, "");
             // A missing sort element gives an empty string, which SortDirectionFromString turns
             // into NONE.
-            SortDirection = SortDirectionFromString(Element.GetElement(A.Resources.XML_SORT_DIRECTION, ""));
+            SortDirection = SortDirectionFromString(Element.GetElement(Properties.Resources.XML_SORT_DIRECTION, ""));
             // A flag is true only when the element reads as the integer 1. A missing element gives
             // 0, which means false.
-            GroupBy = Element.GetElementAsInt(A.Resources.XML_GROUP_BY, 0) == 1;
+            GroupBy = Element.GetElementAsInt(Properties.Resources.XML_GROUP_BY, 0) == 1;
             // The width is read as a double and narrowed to float. The 0.2 fallback applies only
             // when the element is absent. A stored non-positive value is dealt with just below.
-            PreferredProportionalWidth = (float)Element.GetElementAsDouble(A.Resources.XML_PREFERRED_PROPORTIONAL_WIDTH, 0.2);
+            PreferredProportionalWidth = (float)Element.GetElementAsDouble(Properties.Resources.XML_PREFERRED_PROPORTIONAL_WIDTH, 0.2);
 
             // A zero or negative width would give the column no share of the page. So a stored 0
             // or -0.1 becomes 0.2, the same default the parameterless constructor uses.
@@ -986,18 +986,16 @@ namespace NorreLix
 
             // A data kind that is missing or unrecognised loads as TEXT, and a missing alignment
             // loads as LEFT.
-            DataKind = DataKindFromString(Element.GetElement(A.Resources.XML_DATA_KIND, ""));
-            Align = HorizontalAlignFromString(Element.GetElement(A.Resources.XML_ALIGN, ""));
-            Visible = Element.GetElementAsInt(A.Resources.XML_VISIBLE, 0) == 1;
-            ShowTotal = Element.GetElementAsInt(A.Resources.XML_SHOW_TOTAL, 0) == 1;
+            DataKind = DataKindFromString(Element.GetElement(Properties.Resources.XML_DATA_KIND, ""));
+            Align = HorizontalAlignFromString(Element.GetElement(Properties.Resources.XML_ALIGN, ""));
+            Visible = Element.GetElementAsInt(Properties.Resources.XML_VISIBLE, 0) == 1;
+            ShowTotal = Element.GetElementAsInt(Properties.Resources.XML_SHOW_TOTAL, 0) == 1;
             // A missing or unrecognised source loads as CALCULATED.
-            Source = SourceFromString(Element.GetElement(A.Resources.XML_SOURCE, ""));
+            Source = SourceFromString(Element.GetElement(Properties.Resources.XML_SOURCE, ""));
 
-            PelviMexUtilities.CSimpleXmlElement FilterElement = Element.GetSimpleXmlElement(A.Resources.XML_FILTER);
+            PelviMexUtilities.CSimpleXmlElement FilterElement = Element.GetSimpleXmlElement(Properties.Resources.XML_FILTER);
 
-            // The cast to object makes this a plain reference comparison, so any == operator
-            // declared on CSimpleXmlElement is bypassed.
-            if ((object)FilterElement != null)
+            if (FilterElement != null)
             {
                 FilterCriterion = Filter.CreateFromXml(FilterElement);
             }

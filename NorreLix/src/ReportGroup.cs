@@ -91,7 +91,7 @@ namespace NorreLix
                         {
                             // Int32 values are converted to decimal so integer columns add up with
                             // decimal ones.
-                            if ((O is Int32) || (O is Int32))
+                            if (O is Int32)
                                 O = (decimal)(Int32)O;
                             if (O is decimal)
                             {
