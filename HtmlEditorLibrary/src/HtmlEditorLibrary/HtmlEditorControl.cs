@@ -989,7 +989,6 @@ namespace HtmlEditorLibrary
             try
             {
                 List<XmlNode> list = _editor.Selection.GetTags(C1StyleType.Paragraph, true);
-                XmlDocument doc = _editor.Document;
                 List<XmlNode> indents = new List<XmlNode>();
                 for (int i = 0; i < list.Count; i++)
                 {
